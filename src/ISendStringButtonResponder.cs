@@ -1,0 +1,7 @@
+/// <summary>
+/// Receives the text a send button submits.
+/// </summary>
+public interface ISendStringButtonResponder
+{
+    void SendString(string content);
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace SimpleJson
+{
+    /// <summary>
+    /// Null comes first, so it is 0 and the default.
+    /// </summary>
+    public enum ValueType
+    {
+        Null, Boolean, Int, Long, Double, String
+    }
+}
