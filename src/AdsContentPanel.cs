@@ -4,6 +4,8 @@ using Assets.Scripts.Communication.Proto;
 using Assets.Scripts.Communication.UpperPart;
 using Com.Calvalin.Unity.Plugin;
 using UnityEngine;
+using BuyCommodity = Assets.Scripts.Communication.UpperPart.BuyCommodity;
+using BuyCommodityResult = Assets.Scripts.Communication.UpperPart.BuyCommodityResult;
 
 /// <summary>
 /// Shows a hint picture from the server configs. Tapping it runs the action for the item's Type and

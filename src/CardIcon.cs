@@ -85,7 +85,7 @@ public class CardIcon : MonoBehaviour
         name = "Card Icon " + poker.pokerID + ":" + uiSprite.spriteName;
     }
 
-    public void Refresh(CardType cardType, float scaleFactor = 1)
+    public void Refresh(CardType cardType = CardType.Horizontal, float scaleFactor = 1)
     {
         _Refresh(cardType, scaleFactor);
 

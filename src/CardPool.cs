@@ -1,8 +1,4 @@
 using System.Collections.Generic;
-using Assets.Scripts.Network;
-using Assets.Scripts.Protocol;
-using Assets.Script.Network;
-using Assets.Scripts.Network.Protocol;
 using UnityEngine;
 
 

@@ -1,10 +1,10 @@
 using Assets.Scripts.Communication;
 using Assets.Scripts.Communication.Proto;
 using Assets.Scripts.Communication.UpperPart;
-using Assets.Scripts.UI.Helper;
 using Com.Calvalin.Unity.Plugin;
 using System.Collections.Generic;
 using UnityEngine;
+using RequestTradeNo = Assets.Scripts.Communication.UpperPart.RequestTradeNo;
 
 /// <summary>
 /// 选择支付渠道的界面上，每一个支付渠道的按钮组件。

@@ -6,6 +6,9 @@ using Evterel.Math;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using BuyCommodity = Assets.Scripts.Communication.UpperPart.BuyCommodity;
+using SaleCommodity = Assets.Scripts.Communication.UpperPart.SaleCommodity;
+using UseCommodity = Assets.Scripts.Communication.UpperPart.UseCommodity;
 
 /// <summary>
 /// Shop panel with three tabs; frames are pooled and reused across tabs, and the selected item

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Communication.Proto;
-using Assets.Scripts.Data;
 using Com.Calvalin.Game.Guandan;
 using Assets.Scripts.Data.Helpers;
 
@@ -105,6 +104,17 @@ public static class CommonData
     public static bool IsUpgradeCharge = false;
 
     public static string Token;
+
+    /// <summary>
+    /// 支付渠道（Trade.PayChannel的值）
+    /// </summary>
+    public static class PaymentType
+    {
+        public const int Alipay = 2;
+        public const int IOS = 3;
+        public const int WeChat = 4;
+        public const int Guandong = 5;
+    }
 
     public static int WindID;
     
@@ -257,21 +267,21 @@ public static class CommonData
     /// </summary>
     public static int WhoseHost { get { return HostTeam == OurTeam ? OUR_HOST : (HostTeam == TheirTeam ? THEIR_HOST : -1); } }
 
-    public static PokerNumType OurHostNum { get { return OurTeam == 1 ? Team1Host : Team2Host; } }
-    public static PokerNumType TheirHostNum { get { return TheirTeam == 1 ? Team1Host : Team2Host; } }
+    public static Assets.Scripts.Communication.Proto.PokerNumType OurHostNum { get { return OurTeam == 1 ? Team1Host : Team2Host; } }
+    public static Assets.Scripts.Communication.Proto.PokerNumType TheirHostNum { get { return TheirTeam == 1 ? Team1Host : Team2Host; } }
 
     /// <summary>
     /// Without a table, both teams read as rank 2 and writes are dropped.
     /// </summary>
-    public static PokerNumType Team1Host
+    public static Assets.Scripts.Communication.Proto.PokerNumType Team1Host
     {
-        get { return CurTableContent == null ? PokerNumType.p2 : CurTableContent.Team1Host; }
+        get { return CurTableContent == null ? Assets.Scripts.Communication.Proto.PokerNumType.p2 : CurTableContent.Team1Host; }
         set { if (CurTableContent != null) CurTableContent.Team1Host = value; }
     }
 
-    public static PokerNumType Team2Host
+    public static Assets.Scripts.Communication.Proto.PokerNumType Team2Host
     {
-        get { return CurTableContent == null ? PokerNumType.p2 : CurTableContent.Team2Host; }
+        get { return CurTableContent == null ? Assets.Scripts.Communication.Proto.PokerNumType.p2 : CurTableContent.Team2Host; }
         set { if (CurTableContent != null) CurTableContent.Team2Host = value; }
     }
 
@@ -285,7 +295,7 @@ public static class CommonData
     public const int OUR_HOST = 3;
     public const int THEIR_HOST = 4;
 
-    public static PokerNumType HostNum { get { return IsOurHost ? OurHostNum : TheirHostNum; } }
+    public static Assets.Scripts.Communication.Proto.PokerNumType HostNum { get { return IsOurHost ? OurHostNum : TheirHostNum; } }
     
     /// <summary>
     /// Seats 0 and 2 form team 1 and seats 1 and 3 form team 2; a negative WindID, meaning no seat,

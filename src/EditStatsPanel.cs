@@ -6,6 +6,8 @@ using Assets.Scripts.UI.Foreground.EditStats;
 using Evterel.Math;
 using System.Linq;
 using System.Collections.Generic;
+using JSetScoreHistory = Assets.Scripts.Communication.UpperPart.JSetScoreHistory;
+using ShowStats = Assets.Scripts.Communication.UpperPart.ShowStats;
 // ReSharper disable once CheckNamespace
 public class EditStatsPanel : BaseTempSingletonPanel
 {

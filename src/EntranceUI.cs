@@ -9,17 +9,13 @@ using Assets.Scripts.Communication.UpperPart;
 using Assets.Scripts.Communication.Proto;
 using Pb = Assets.Scripts.Communication.Proto;
 using System.Linq;
-using UnionAssets.CommonLibrary;
-using UnionAssets.Networking;
-using UnionAssets.FLE;
-using ProtoBuf;
-using FairyGUI;
-using FairyGUI.Utils;
-using GParticles;
-using GarbageObjectPool;
 using Com.Calvalin.Unity.Plugin;
 using System.Globalization;
 using Evterel.Math;
+using ClientVersion = Assets.Scripts.Communication.UpperPart.ClientVersion;
+using PLogin = Assets.Scripts.Communication.UpperPart.PLogin;
+using VersionResult = Assets.Scripts.Communication.UpperPart.VersionResult;
+using VisitorLogin = Assets.Scripts.Communication.UpperPart.VisitorLogin;
 
 /// <summary>
 /// 进厅主界面。

@@ -7,7 +7,6 @@ using Assets.Scripts;
 using Assets.Scripts.Communication;
 using Assets.Scripts.Communication.Proto;
 using Assets.Scripts.Communication.UpperPart;
-using Assets.Scripts.Data;
 using Assets.Scripts.Data.Helpers;
 using Evterel.Math;
 using Com.Calvalin;
@@ -16,6 +15,17 @@ using Com.Calvalin.Game.Guandan;
 using Guandan;
 using Object = UnityEngine.Object;
 using PokerPattern = Com.Calvalin.Game.Guandan.PokerPattern;
+using BRotateSeat = Assets.Scripts.Communication.UpperPart.BRotateSeat;
+using BJinGongPoker = Assets.Scripts.Communication.UpperPart.BJinGongPoker;
+using BJinGongResult = Assets.Scripts.Communication.UpperPart.BJinGongResult;
+using ChuPaiResult = Assets.Scripts.Communication.UpperPart.ChuPaiResult;
+using BRoundEnd = Assets.Scripts.Communication.UpperPart.BRoundEnd;
+using ChuPai = Assets.Scripts.Communication.UpperPart.ChuPai;
+using HuanGong = Assets.Scripts.Communication.UpperPart.HuanGong;
+using JinGong = Assets.Scripts.Communication.UpperPart.JinGong;
+using Ready = Assets.Scripts.Communication.UpperPart.Ready;
+using TempLeave = Assets.Scripts.Communication.UpperPart.TempLeave;
+using PatternType = Com.Calvalin.Game.Guandan.PatternType;
 
 public class FirstPersonGamePanel : MonoBehaviour
 {

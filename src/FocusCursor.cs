@@ -1,3 +1,4 @@
+using Assets.Scripts;
 using Com.Calvalin.Unity.Plugin;
 using Evterel.Math;
 using System.Collections.Generic;

@@ -1,7 +1,5 @@
-using GarbageObjectPool;
 using Evterel.Math;
 using System.Collections.Generic;
-using UI;
 using UnityEngine;
 
 public class FocusObject : MonoBehaviour

@@ -1,10 +1,12 @@
 using Assets.Scripts.Communication;
 using Assets.Scripts.Communication.Proto;
 using Assets.Scripts.Communication.UpperPart;
-using Assets.Scripts.UI;
 using Evterel.Math;
 using JetBrains.Annotations;
 using UnityEngine;
+using TraceUser = Assets.Scripts.Communication.UpperPart.TraceUser;
+using UFriendDetail = Assets.Scripts.Communication.UpperPart.UFriendDetail;
+using URemoveFriend = Assets.Scripts.Communication.UpperPart.URemoveFriend;
 
 public class FriendFrame : MonoBehaviour
 {

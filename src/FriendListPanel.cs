@@ -8,8 +8,9 @@ using Assets.Scripts.Communication.UpperPart;
 using Evterel.Math;
 
 using System.Linq;
+using ChooseRoom = Assets.Scripts.Communication.UpperPart.ChooseRoom;
+using URefreshFriendList = Assets.Scripts.Communication.UpperPart.URefreshFriendList;
 
-using Assets.Scripts.Utils;
 
 public class FriendListPanel : MonoBehaviour
 {

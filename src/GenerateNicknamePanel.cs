@@ -4,6 +4,9 @@ using Assets.Scripts.Communication.UpperPart;
 using Assets.Scripts.Communication.Proto;
 using System.Collections.Generic;
 using System.Linq;
+using ChooseNickname = Assets.Scripts.Communication.UpperPart.ChooseNickname;
+using EditNickname = Assets.Scripts.Communication.UpperPart.EditNickname;
+using RequestActionPrice = Assets.Scripts.Communication.UpperPart.RequestActionPrice;
 // ReSharper disable once CheckNamespace
 public class GenerateNicknamePanel : BaseTempSingletonPanel
 {

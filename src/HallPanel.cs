@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Evterel.Math;
-using Assets.Scripts.Communication.Notification;
 using Assets.Scripts.Communication;
 using Assets.Scripts.Communication.Proto;
 using Assets.Scripts.Communication.UpperPart;

@@ -1,7 +1,5 @@
 using System.Linq;
 using Assets.Scripts;
-using Assets.Scripts.Data;
-using Assets.Scripts.ModuleFramework;
 using Evterel.Math;
 using UnityEngine;
 /// <summary>

@@ -3,18 +3,13 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Communication.Proto;
-using Assets.Scripts.Communication.HLowerPart;
-using Assets.Scripts.Communication.Util;
 using Assets.Scripts.Communication.UpperPart;
 using Assets.Scripts.Communication;
 using Assets.Scripts.Data.Helpers;
-using Assets.Scripts.Communication.UpperPart.PokerSpecific;
-using Com.Mirenor.VelviFen;
-using Assets.Scripts.UI.Pager;
 using Assets.Scripts;
-using Assets.Scripts.UI.MainPresenter;
 using Evterel.Math;
 using UnityEngine;
+using USendTextMsg = Assets.Scripts.Communication.UpperPart.USendTextMsg;
 
 /// <summary>
 /// Chat panel for the table or one player. Only one instance exists at a time, and the target is
@@ -150,7 +145,7 @@ public class LiaotianPanel : BaseTempSingletonPanel, ISendStringButtonResponder
     {
         _toUsername = toUsername;
         // The channel derives from _toUsername, so the assignment above must come first.
-        var to = Instance._chatChannel == ChatChannel.TABLE ?"牌桌" : toNickname;
+        var to = Instance._chatChannel == ChatChannel.OnTable ?"牌桌" : toNickname;
         LblToWhom.text = to;
         LblInputText.text = string.Format("对{0}说:", to);
         RefreshChatLog();
@@ -228,7 +223,7 @@ public class LiaotianPanel : BaseTempSingletonPanel, ISendStringButtonResponder
         HRequester.Instance.Send(msg);
         IptText.value = string.Empty;
         // Table messages close the panel; private chat stays open for more messages.
-        if (_chatChannel == ChatChannel.TABLE)
+        if (_chatChannel == ChatChannel.OnTable)
         {
             UnloadInterface();
         }
@@ -424,11 +419,11 @@ public class LiaotianPanel : BaseTempSingletonPanel, ISendStringButtonResponder
             Debug.Log("录音完毕:len=" + subClip.length + "samples=" + subClip.samples + ",channels=" + subClip.channels + "freg=" + subClip.frequency);
 
             var clipEncoder = new UnitySpeex.ClipEncoder(subClip);
-            var toUsernames = _chatChannel == ChatChannel.TABLE ? CommonData.GetInTableUsernamesWithoutMe() : new List<string> { _toUsername };
+            var toUsernames = _chatChannel == ChatChannel.OnTable ? CommonData.GetInTableUsernamesWithoutMe() : new List<string> { _toUsername };
             new AudioChatManager.AudioSendTask(clipEncoder.Count, clipEncoder.Data, toUsernames, _chatChannel).Start();
             AudioChatManager.BufferClip = subClip;
 
-            if (_chatChannel == ChatChannel.TABLE)
+            if (_chatChannel == ChatChannel.OnTable)
             {
                 UnloadInterface();
             }
@@ -449,7 +444,7 @@ public class LiaotianPanel : BaseTempSingletonPanel, ISendStringButtonResponder
     {
         // A player with no history gets a throwaway empty list; nothing is added to the
         // dictionary.
-        List<ChatLogData.BaseLogItem> log = _chatChannel == ChatChannel.TABLE ? ChatLogData.TableLogList : ChatLogData.SingleLogDict.ContainsKey(_toUsername) ? ChatLogData.SingleLogDict[_toUsername] : new List<ChatLogData.BaseLogItem>();
+        List<ChatLogData.BaseLogItem> log = _chatChannel == ChatChannel.OnTable ? ChatLogData.TableLogList : ChatLogData.SingleLogDict.ContainsKey(_toUsername) ? ChatLogData.SingleLogDict[_toUsername] : new List<ChatLogData.BaseLogItem>();
 
         while (ChatLogItemList.Count < log.Count)
         {
@@ -515,7 +510,7 @@ public class LiaotianPanel : BaseTempSingletonPanel, ISendStringButtonResponder
     {
         var msg = new USendTextMsg(CommonData.Username, content) { ToUsernameList = GetToUsernames(), ChatChannel = _chatChannel };
         HRequester.Instance.Send(msg);
-        if (_chatChannel == ChatChannel.TABLE)
+        if (_chatChannel == ChatChannel.OnTable)
         {
             UnloadInterface();
         }
@@ -523,7 +518,7 @@ public class LiaotianPanel : BaseTempSingletonPanel, ISendStringButtonResponder
 
     private List<string> GetToUsernames()
     {
-        return _chatChannel == ChatChannel.TABLE ? CommonData.GetInTableUsernamesWithoutMe() : new List<string> { _toUsername };
+        return _chatChannel == ChatChannel.OnTable ? CommonData.GetInTableUsernamesWithoutMe() : new List<string> { _toUsername };
     }
     #endregion
 

@@ -10,6 +10,26 @@ using UnityEngine;
 using Room = Assets.Scripts.Communication.Proto.Room;
 using Table = Assets.Scripts.Communication.Proto.Table;
 using PokerPattern = Com.Calvalin.Game.Guandan.PokerPattern;
+using Ready = Assets.Scripts.Communication.UpperPart.Ready;
+using JinGong = Assets.Scripts.Communication.UpperPart.JinGong;
+using HuanGong = Assets.Scripts.Communication.UpperPart.HuanGong;
+using ChuPai = Assets.Scripts.Communication.UpperPart.ChuPai;
+using BChuPai = Assets.Scripts.Communication.UpperPart.BChuPai;
+using BChuPaiKeyOwner = Assets.Scripts.Communication.UpperPart.BChuPaiKeyOwner;
+using BHuanGongPoker = Assets.Scripts.Communication.UpperPart.BHuanGongPoker;
+using BHuanGongRequest = Assets.Scripts.Communication.UpperPart.BHuanGongRequest;
+using BJieFeng = Assets.Scripts.Communication.UpperPart.BJieFeng;
+using BJinGongPoker = Assets.Scripts.Communication.UpperPart.BJinGongPoker;
+using BJinGongRequest = Assets.Scripts.Communication.UpperPart.BJinGongRequest;
+using BJinGongResult = Assets.Scripts.Communication.UpperPart.BJinGongResult;
+using BRoundEnd = Assets.Scripts.Communication.UpperPart.BRoundEnd;
+using ChuPaiKey = Assets.Scripts.Communication.UpperPart.ChuPaiKey;
+using ChuPaiResult = Assets.Scripts.Communication.UpperPart.ChuPaiResult;
+using HuanGongResult = Assets.Scripts.Communication.UpperPart.HuanGongResult;
+using JinGongResult = Assets.Scripts.Communication.UpperPart.JinGongResult;
+using PokerPeeperResult = Assets.Scripts.Communication.UpperPart.PokerPeeperResult;
+using StartRound = Assets.Scripts.Communication.UpperPart.StartRound;
+using VersionResult = Assets.Scripts.Communication.UpperPart.VersionResult;
 
 public class LocalGameRequest : MonoBehaviour
 {

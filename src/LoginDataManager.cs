@@ -2,7 +2,6 @@ using UnityEngine;
 using Assets.Scripts;
 using Com.Calvalin.Unity.Plugin;
 using Evterel.Math;
-using Data = Assets.Scripts.Data.Data;
 
 
 /// <summary>

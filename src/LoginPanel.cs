@@ -1,11 +1,6 @@
-using Assets.Scripts.Communication.HLowerPart;
-using Assets.Scripts.Communication.Util;
 using Assets.Scripts.Communication;
 using Data;
-using Assets.Scripts.UI.LoadBalancePanels;
-using Assets.Scripts.UI.MainPresenter;
 using Calvalin;
-using Com.Mirenor.VelviFen;
 using UnityEngine;
 
 

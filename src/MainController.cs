@@ -9,6 +9,19 @@ using Facade;
 using UnityEngine;
 using System.Collections;
 using Data;
+using VersionResult = Assets.Scripts.Communication.UpperPart.VersionResult;
+using PLoginResult = Assets.Scripts.Communication.UpperPart.PLoginResult;
+using VisitorLoginResult = Assets.Scripts.Communication.UpperPart.VisitorLoginResult;
+using HLoginResult = Assets.Scripts.Communication.UpperPart.HLoginResult;
+using BHuanGongPoker = Assets.Scripts.Communication.UpperPart.BHuanGongPoker;
+using BHuanGongRequest = Assets.Scripts.Communication.UpperPart.BHuanGongRequest;
+using BJinGongPoker = Assets.Scripts.Communication.UpperPart.BJinGongPoker;
+using BJinGongRequest = Assets.Scripts.Communication.UpperPart.BJinGongRequest;
+using BJinGongResult = Assets.Scripts.Communication.UpperPart.BJinGongResult;
+using ChuPaiResult = Assets.Scripts.Communication.UpperPart.ChuPaiResult;
+using HLogin = Assets.Scripts.Communication.UpperPart.HLogin;
+using PLogin = Assets.Scripts.Communication.UpperPart.PLogin;
+using VisitorLogin = Assets.Scripts.Communication.UpperPart.VisitorLogin;
 
 public class MainController : MonoBehaviour, LifeCycle.LifeCycleListener
 {
@@ -489,7 +502,7 @@ public class MainController : MonoBehaviour, LifeCycle.LifeCycleListener
     {
         bool visitorLogin = false;
         UserType savedUserType = Data.LoginDataSaver.SavedUserType;
-        if (savedUserType == UserType.Normal)
+        if (savedUserType == UserType.Account)
         {
             string savedUsername = Data.LoginDataSaver.SavedUsername;
             string savedPassword = Data.LoginDataSaver.SavedPassword;

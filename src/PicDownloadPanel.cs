@@ -1,5 +1,4 @@
 using System;
-using Assets.Scripts.Communication.Util;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Assets.Scripts.Communication.Util;
 using Evterel.Math;
 using UnityEngine;
 

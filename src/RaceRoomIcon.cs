@@ -7,6 +7,7 @@ using Assets.Scripts.Communication;
 using Assets.Scripts.Communication.Proto;
 using Assets.Scripts.Communication.UpperPart;
 using SimpleJson;
+using ChooseRoom = Assets.Scripts.Communication.UpperPart.ChooseRoom;
 
 /// <summary>
 /// Icon for a race room; its detail and ranking buttons open web pages whose addresses come from

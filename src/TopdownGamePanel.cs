@@ -1,7 +1,6 @@
 using System.Linq;
 using Assets.Scripts;
 using Assets.Scripts.Communication.Proto;
-using Assets.Scripts.Data;
 using Assets.Scripts.Data.Helpers;
 using Guandan;
 using UnityEngine;

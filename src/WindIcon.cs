@@ -2,10 +2,13 @@ using Evterel.Math;
 using System;
 using System.Collections;
 using UnityEngine;
-using assets.Scripts.Communication.Proto;
+using Assets.Scripts.Communication.Proto;
 using Assets.Scripts.Communication;
 using Assets.Scripts.Communication.UpperPart;
 using Assets.Scripts.Data.Helpers;
+using ChooseSeat = Assets.Scripts.Communication.UpperPart.ChooseSeat;
+using KickOut = Assets.Scripts.Communication.UpperPart.KickOut;
+using UAddFriendRequestFromSender = Assets.Scripts.Communication.UpperPart.UAddFriendRequestFromSender;
 
 /// <summary>
 /// Each seat shows one player of a four-seat table; all text is cleared when the seat is empty so a

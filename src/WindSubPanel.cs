@@ -6,7 +6,6 @@ using UnityEngine;
 using Assets.Scripts;
 using Assets.Scripts.Communication;
 using Assets.Scripts.Communication.UpperPart;
-using Assets.Scripts.Data;
 
 /// <summary>
 /// Single table view owning the four seat icons; other code reaches it only through the static
@@ -124,7 +123,7 @@ public class WindSubPanel : MonoBehaviour {
 				// Changing table is hidden once the target host is below the highest current team
 				// host.
 				if(CommonData.CurRoomContent.HasTargetHost//有目标庄家
-					&& CommonData.CurRoomContent.TargetHost < Mathf.Max(CommonData.Team1Host, CommonData.Team2Host)) { //桌子的庄家已经==目标庄家
+					&& (int)CommonData.CurRoomContent.TargetHost < Mathf.Max((int)CommonData.Team1Host, (int)CommonData.Team2Host)) { //桌子的庄家已经==目标庄家
 					btnChangeTable.SetActive(false);
 				}
 				else

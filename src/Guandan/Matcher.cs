@@ -588,10 +588,10 @@ namespace Guandan
 			// 排序
 			pokers.Sort (sortByNumType);
 
-			// 2 3 A A
+			// 2 3 A A, 2 3 3 A
 			var isSpecial = pokers [0].NumType == PokerNumType.P2 &&
 				pokers [1].NumType == PokerNumType.P3 &&
-				pokers [2].NumType == PokerNumType.PA &&
+				(pokers [2].NumType == PokerNumType.PA || pokers [2].NumType == PokerNumType.P3) &&
 				pokers [3].NumType == PokerNumType.PA;
 			if (isSpecial)
 				return true;

@@ -30,7 +30,7 @@ namespace Guandan
         public override int CompareTo(IPokersPattern other, PokerNumType host)
         {
             var otherPattern = other as SuperABCDE;
-            // Against any other pattern type this always reports itself as the smaller one.
+            // -1 means the other pattern is of another type, as in every pattern.
             if (otherPattern == null)
             {
                 return -1;
@@ -44,7 +44,7 @@ namespace Guandan
             }
             if (mine < theirs)
             {
-                return -1;
+                return 2;
             }
             return 0;
         }

@@ -61,10 +61,8 @@ namespace Calvalin.Game
 			else
 				Bytes[15] = (byte)(Bytes[15] << 1); //没猜中或打和,老板输,建议闲2
 
-			if ((Bytes[3] & 16) == 0)
-			{
-				WinCount++;
-			}
+			if (win) WinCount++;
+			if ((Bytes[3] & 16) != 0) WinCount--; //移出窗口的一局
 
 			//拷贝到 data
 			Bytes[0] = (byte)EffectCount;

@@ -68,6 +68,11 @@ namespace Com.Calvalin {
         ClickPrepayment = 59,
         ChoosePayChannel = 60,
         OpenCharge = 61,
-        TreasureChestReward = 62
+        TreasureChestReward = 62,
+
+        // Other names that callers use for the same actions.
+        EnterLiaotian = Chat,
+        ChatOn = Chat,
+        ClickMiniTreasure3 = OpenTreasureChestInfo
     }
 }

@@ -24,6 +24,10 @@ namespace Com.Calvalin
 		public const string PosInTable = "inTable";
 		public const string PosPlaying = "playing";
 
+		public const ActionType ACTIONTYPE_KAITONGVIP = ActionType.OpenVipPurchase;
+		public const ActionType ACTIONTYPE_RACE_DETAIL = ActionType.OpenRaceDetail;
+		public const ActionType ACTIONTYPE_RACE_RANK = ActionType.OpenRacePaiHangBang;
+
 		public static void OnStart() 
 		{
 			return;

@@ -1,10 +1,9 @@
 using System;
 using Assets.Scripts.Communication.Proto;
-using Assets.Scripts.Communication.UpperPart;
-using Assets.Scripts.Logic;
 using UnityEngine;
 
 namespace Assets.Scripts.Communication {
+    using Assets.Scripts.Communication.UpperPart;
 
     /// <summary>
     /// Turns each hall, game or chat packet into a new handler chosen by packet.Type, fills it from

@@ -1,10 +1,9 @@
 using System;
 using Assets.Scripts.Communication.Proto;
-using Assets.Scripts.Communication.UpperPart;
-using Assets.Scripts.Logic;
 using UnityEngine;
 
 namespace Assets.Scripts.Communication {
+    using Assets.Scripts.Communication.UpperPart;
 
     /// <summary>
     /// Same dispatch as HResponder, but for login-server messages: version check, registration and

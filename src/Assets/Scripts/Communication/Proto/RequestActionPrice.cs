@@ -8,6 +8,13 @@ namespace Assets.Scripts.Communication.Proto {
 	/// </summary>
 	public class RequestActionPrice : ISendable,IReceiveable {
 		
+		/// <summary>
+		/// ActionCode values; 0 asks the price of resetting the win rate.
+		/// </summary>
+		public static class ActionTypes {
+			public const int Nothing = 0;
+		}
+		
 		private bool hasActionCode= false;
 		private int actionCode;
 		

@@ -1,8 +1,6 @@
 using UnityEngine;
 using Assets.Scripts.Communication;
 using Assets.Scripts.Communication.Proto;
-using Assets.Scripts.UI.Panel;
-using Assets.Scripts.UI.Panel.MainPanel;
 
 namespace Assets.Scripts.Communication.UpperPart
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
 using Assets.Scripts.Communication;
-using Assets.Scripts.UI.Table.Bottom;
-using Assets.Scripts.UI.Panel.MainPanel;
 
 namespace Assets.Scripts.Communication.UpperPart
 {

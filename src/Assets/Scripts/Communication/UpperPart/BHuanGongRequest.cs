@@ -1,8 +1,6 @@
 using UnityEngine;
 using Assets.Scripts.Communication;
-using Assets.Scripts.UI.Panel.GamePanel;
 using Assets.Scripts.Communication.UpperPart;
-using Assets.Scripts.UI.Panel.MainPanel;
 
 namespace Assets.Scripts.Communication.UpperPart
 {

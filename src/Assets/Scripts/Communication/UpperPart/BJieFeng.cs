@@ -1,8 +1,6 @@
 using UnityEngine;
 using Assets.Scripts.Communication;
 using Assets.Scripts.Communication.UpperPart;
-using Assets.Scripts.UI.Panel.MainPanel;
-using Assets.Scripts.UI.Table.Bottom;
 
 namespace Assets.Scripts.Communication.UpperPart
 {

@@ -4,6 +4,7 @@ using Assets.Scripts.UI.Foreground;
 using Com.Calvalin.Game.Guandan;
 using ProtoBuffer;
 using UnityEngine;
+using PokerPattern = Com.Calvalin.Game.Guandan.PokerPattern;
 
 /* Protocol  
  * Service:  

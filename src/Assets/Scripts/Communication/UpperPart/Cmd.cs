@@ -187,7 +187,7 @@ namespace Assets.Scripts.Communication.UpperPart
                         UnityEngine.Debug.LogWarning("******这是断线重连");
                     }
                     StateManager.State.TransitionTo(new StateManager.RoomSubPanel());
-                    CommonData.Character = Assets.Scripts.CharacterType.Player;
+                    CommonData.Character = CharacterType.Player;
                     // MyUser is replaced by the server's user object, so any values set earlier on
                     // the old object, such as the username from PLoginResult, are dropped.
                     CommonData.MyUser = User;
@@ -698,7 +698,7 @@ namespace Assets.Scripts.Communication.UpperPart
                 if (HasSeat)
                 {
                     if (FirstPersonGamePanel.Instance != null)
-                        FirstPersonGamePanel.Instance.PeeperShown(CommonData.WindID2FigID(Seat), Assets.Scripts.Table.Poker.ByteArrayToList(Pokers));
+                        FirstPersonGamePanel.Instance.PeeperShown(CommonData.WindID2FigID(Seat), Poker.ByteArrayToList(Pokers));
                 }
                 else
                 {
@@ -1088,5 +1088,141 @@ namespace Assets.Scripts.Communication.UpperPart
             FriendListPanel.RefreshAll();
         }
 
+    }
+
+    /// <summary>
+    /// Ids of the commands that the servers send. Request ids are each sent class's CmdType; the
+    /// reply and broadcast ids are chosen here (a reply XResult takes request X's id + 1 where that
+    /// id is free), and the stand-in server uses this same class.
+    /// </summary>
+    public static class Cmd
+    {
+        // Login server (P)
+        public const int GetVersionResult = 901;
+        public const int PRegisterResult = 12;
+        public const int PLoginResult = 22;
+        public const int VisitorLoginResult = 32;
+        public const int PToast = 902;
+
+        // Hall server (H)
+        public const int HLoginResult = 2;
+        public const int NLoginRewardConfigResult = 4;
+        public const int SGiftResult = 6;
+        public const int ChooseRoomResult = 42;
+        public const int ChooseRoomFail = 43;
+        public const int LeaveRoomResult = 52;
+        public const int BRoomInOut = 53;
+        public const int UserInfoResult = 72;
+        public const int EditUserInfoResult = 74;
+        public const int EditPasswordResult = 78;
+        public const int BuyCommodityResult = (int)HeaderCmdId.BuyCommodity + 1;
+        public const int UseCommodityResult = 112;
+        public const int BUseCommodity = 113;
+        public const int SaleCommodityResult = 117;
+        public const int TradeNoResult = 192;
+        public const int CheckTradeResult = 202;
+        public const int ExchangeResult = 242;
+        public const int VipExchangeListResult = 246;
+        public const int RequestExchangeVipResult = 248;
+        public const int VisitorRegularizeResult = 252;
+        public const int HRegisterResult = 1301;
+        public const int ResetWinRateResult = 1402;
+        public const int EditNicknameResult = 1412;
+        public const int ActionPriceResult = 1422;
+        public const int TraceUserResult = 1432;
+        public const int AwardResult = 1442;
+        public const int SRegularizeResult = 903;
+        public const int LeaveHallResult = 904;
+        public const int Level2UpgradeRequestResult = 905;
+        public const int HostDetect = 906;
+        public const int HHostDetectAck = 907;
+        public const int BeenReplaced = 908;
+        public const int SToast = 909;
+        public const int SSysTextMsg = 910;
+        public const int TreasureChestAck = 911;
+        public const int PushHint = 912;
+
+        // Game server (G)
+        public const int BTeamNameChanged = 302;
+        public const int BPlayerNicknameChanged = 304;
+        public const int BShowStats = 312;
+        public const int BJStartRound = 323;
+        public const int BJPauseGame = 332;
+        public const int BJResumeGame = 334;
+        public const int JPlayerCardLayout = 352;
+        public const int JSetScoreHistoryResult = 362;
+        public const int BJShowSlideAds = 372;
+        public const int GLoginResult = 10002;
+        public const int ChooseTableResult = 10032;
+        public const int BTableInOut = 10033;
+        public const int BTableChanged = 10034;
+        public const int BRefreshTable = 10035;
+        public const int LeaveTableResult = 10042;
+        public const int BEscape = 10043;
+        public const int BKickOut = 10072;
+        public const int BKickOutCounter = 10073;
+        public const int BChooseSeat = 10082;
+        public const int BUserReady = 10092;
+        public const int BStartRound = 10101;
+        public const int BTempLeave = 10132;
+        public const int BJinGongRequest = 10141;
+        public const int JinGongResult = 10143;
+        public const int BJinGongPoker = 10144;
+        public const int BJinGongResult = 10145;
+        public const int BHuanGongRequest = 10151;
+        public const int HuanGongResult = 10153;
+        public const int BHuanGongPoker = 10154;
+        public const int BKangGong = 10161;
+        public const int BJieFeng = 10171;
+        public const int ChuPaiKey = 10181;
+        public const int BChuPaiKeyOwner = 10182;
+        public const int ChuPaiResult = 10192;
+        public const int BChuPai = 10193;
+        public const int BFanbei = 10201;
+        public const int BRoundEnd = 10211;
+        public const int HostInfoResult = 10231;
+        public const int WatchGameResult = 10241;
+        public const int PokerPeeperResult = 10251;
+        public const int PokerRecorderResult = 10261;
+        public const int ClosePokerRecorderResult = 10262;
+        public const int GToast = 10901;
+        public const int GHostDetect = 10902;
+        public const int GHostDetectAck = 10903;
+        public const int GHostDetectAckCode = 10904;
+        public const int GTreasureChestAck = 10905;
+        public const int GTreasureChestReward = 10906;
+        public const int GActionPriceResult = 10907;
+
+        // Chat server (C)
+        public const int CLoginResult = 20002;
+        public const int STextMsgResult = 20022;
+        public const int BTextMsg = 20023;
+        public const int SVoiceResult = 20032;
+        public const int BVoiceMsg = 20033;
+        public const int BSysTextMsg = 20041;
+        public const int BSysVoiceMsg = 20042;
+        public const int SFriendListResult = 20102;
+        public const int BFriendOnlineState = 20103;
+        public const int SFriendDetailResult = 20122;
+        public const int SAddFriendFail = 20142;
+        public const int SAddFriendRequestToReceiver = 20143;
+        public const int SAddFriendResponseToSender = 20145;
+        public const int SNewFriend = 20146;
+        public const int SRemoveFriendResultToSender = 20152;
+        public const int SFriendRemovedToReceiver = 20153;
+        public const int CUSearchUserResult = 20162;
+        public const int CHostDetect = 20901;
+        public const int CHostDetectAck = 20902;
+        public const int CHostDetectAckCode = 20903;
+        public const int CToast = 20904;
+    }
+
+    /// <summary>
+    /// Request ids that some sent commands take by name.
+    /// </summary>
+    public enum HeaderCmdId
+    {
+        BuyCommodity = 101,
+        BindUserPushInfo = 1451
     }
 }

@@ -3,16 +3,9 @@ using System.Net.Sockets;
 using UnityEngine;
 using Com.Calvalin.Unity.Plugin;
 using System.Collections.Generic;
-using Assets.Scripts.Communication.Upper.STO;
-using Assets.Scripts.Communication.State;
-using Assets.Scripts.Communication.Upper.TCP;
-using Assets.Scripts.Communication.Upper;
-using Assets.Scripts.Communication.STO;
-using Assets.Scripts.Communication.TCP;
 using System.Linq;
 
 using Assets.Scripts.Communication.Proto;
-using Assets.Scripts.Communication.Upper.Converter;
 using Assets.Scripts.Data.Helpers;
 
 namespace Assets.Scripts.Communication.UpperPart
@@ -130,7 +123,7 @@ namespace Assets.Scripts.Communication.UpperPart
                 {
                     // Audio goes to a seat cloud only for table chat with a seat index from 0 to
                     // 3; otherwise it uses the seatless cloud.
-                    if(ChatChannel==ChatChannel.ToTable && 0 <= CommonData.WindID && CommonData.WindID < 4)
+                    if(ChatChannel==ChatChannel.OnTable && 0 <= CommonData.WindID && CommonData.WindID < 4)
                     {
                         if (WindSubPanel.Instance)
                         {
@@ -157,7 +150,7 @@ namespace Assets.Scripts.Communication.UpperPart
                     {
                         ChatLogData.AddSingleLog(ToUsername, new ChatLogData.AudioLogItem(CommonData.MyUser.Nickname, true,AudioChatManager.BufferClip, Time.frameCount));
                     }
-                    else if ((int)ChatChannel == (int)ChatChannel.ToTable)
+                    else if ((int)ChatChannel == (int)ChatChannel.OnTable)
                     {
                         ChatLogData.AddTableLog(new ChatLogData.AudioLogItem(CommonData.MyUser.Nickname, true,AudioChatManager.BufferClip, Time.frameCount));
                     }
@@ -442,7 +435,7 @@ namespace Assets.Scripts.Communication.UpperPart
                 // Pay gets the prepayment's display name twice and the fee formatted with two
                 // decimals, e.g. 6 becomes "6.00".
                 var prepayment = CommonData.GetPrepayment(Trade.PrepaymentName);
-                PayManager.Instance.Pay(Trade.PrepaymentName,prepayment.DisplayName, prepayment.DisplayName, Trade.TotalFee.ToString("0.00"), Trade.OutTradeNo, Trade.PayChannel, notifyUrl, productId);
+                PayManager.Instance.Pay(Trade.PrepaymentName,prepayment.DisplayName, prepayment.DisplayName, Trade.TotalFee.ToString("0.00"), Trade.OutTradeNo, Trade.PayChannel, notifyUrl, productId, Extra);
                 ChoosePayChannelPanel.UnloadInterface();
             }
             else

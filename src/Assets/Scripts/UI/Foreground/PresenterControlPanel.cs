@@ -1,12 +1,12 @@
 using Assets.Scripts.Communication;
 using Assets.Scripts.Communication.Proto;
-using Assets.Scripts.Communication.UpperPart;
 using Assets.Scripts.Data.Helpers;
 using Evterel.Math;
 using UnityEngine;
 
 namespace Assets.Scripts.UI.Foreground
 {
+    using Assets.Scripts.Communication.UpperPart;
 	/// <summary>
 	/// Host control panel; each button handler sends one request through HRequester, and manual
 	/// actions cancel any pending automatic one.

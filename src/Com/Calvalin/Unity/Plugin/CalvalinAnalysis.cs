@@ -32,7 +32,7 @@ namespace Com.Calvalin.Unity.Plugin
             }
         }
 
-        public void OnEvent(string eventId, Dictionary<string, Object> dic)
+        public void OnEvent(string eventId, Dictionary<string, Object> dic = null)
         {
             if (analysis != null)
             {
@@ -40,7 +40,7 @@ namespace Com.Calvalin.Unity.Plugin
             }
         }
 
-        public void OnImportantEvent(string eventId, Dictionary<string, Object> dic)
+        public void OnImportantEvent(string eventId, Dictionary<string, Object> dic = null)
         {
             if (analysis != null)
             {

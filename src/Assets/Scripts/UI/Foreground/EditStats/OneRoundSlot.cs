@@ -2,13 +2,12 @@ using System.Globalization;
 using Assets.Scripts.Communication.Proto;
 using UnityEngine;
 using Assets.Scripts.Communication;
-using Assets.Scripts.UI.Foreground.CommonSmallPanel;
-using Assets.Scripts.UI.ReplayManual;
-using Assets.Scripts.UI.Helper;
 using Com.Calvalin.Unity.Plugin;
 
 namespace Assets.Scripts.UI.Foreground.EditStats
 {
+	using PokerNumType = Assets.Scripts.Communication.Proto.PokerNumType;
+
 	public class OneRoundSlot : MonoBehaviour
 	{
 		public UILabel LblRoundNo;

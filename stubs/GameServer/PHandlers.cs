@@ -1,0 +1,68 @@
+// Stand-in for the game's P server: the version check, registration and logins.
+namespace GameServer
+{
+    using Assets.Scripts.Communication;
+    using Assets.Scripts.Communication.Proto;
+    using Cmd = Assets.Scripts.Communication.UpperPart.Cmd;
+    using Up = Assets.Scripts.Communication.UpperPart;
+
+    public static class PHandlers
+    {
+        public static void Register(Listener p)
+        {
+            // No hint pictures yet, so the client goes straight on to the login.
+            p.On<Up.ClientVersion, ClientVersion>((conn, msg) => conn.Send(Cmd.GetVersionResult, new VersionResult((int)ResultType.OK)));
+            p.On<Up.VisitorLogin, VisitorLogin>(OnVisitorLogin);
+            p.On<Up.PLogin, PLogin>(OnPLogin);
+            p.On<Up.PRegister, PRegister>((conn, msg) =>
+                conn.Send(Cmd.PRegisterResult, new PRegisterResult((int)Register(conn, msg.Username, msg.Password, msg.Sex, msg.Nickname, Cmd.PToast))));
+        }
+
+        static void OnVisitorLogin(Connection conn, VisitorLogin msg)
+        {
+            Account account = conn.State.Visitor(msg.DeviceId, msg.Nickname);
+            conn.Send(Cmd.VisitorLoginResult, new VisitorLoginResult((int)ResultType.OK)
+            {
+                Username = account.Username,
+                Token = conn.State.NewToken(account),
+                HallServerAddr = conn.Listener.Server.HallAddress
+            });
+        }
+
+        static void OnPLogin(Connection conn, PLogin msg)
+        {
+            Account account;
+            if (!conn.State.Accounts.TryGetValue(msg.Username, out account))
+            {
+                conn.Send(Cmd.PLoginResult, new PLoginResult((int)ResultType.P_LOGIN_USER_NOT_FOUND));
+            }
+            else if (account.Password == null || account.Password != msg.Password)
+            {
+                conn.Send(Cmd.PLoginResult, new PLoginResult((int)ResultType.P_LOGIN_PASSWORD_WRONG));
+            }
+            else
+            {
+                conn.Send(Cmd.PLoginResult, new PLoginResult((int)ResultType.OK)
+                {
+                    Username = account.Username,
+                    Token = conn.State.NewToken(account),
+                    HallServerAddr = conn.Listener.Server.HallAddress
+                });
+            }
+        }
+
+        /// <summary>
+        /// P's PRegister and H's HRegister. The result classes show nothing on a failure, so a taken
+        /// name also gets an error toast (toastCmd: PToast or SToast).
+        /// </summary>
+        public static ResultType Register(Connection conn, string username, string password, int sex, string nickname, int toastCmd)
+        {
+            if (conn.State.Register(username, password, sex, nickname) != null)
+            {
+                return ResultType.OK;
+            }
+            conn.Send(toastCmd, new Toast { Type = ToastType.ErrorToast, Content = "用户名已存在" });
+            return ResultType.P_REGISTER_USER_EXIST;
+        }
+    }
+}

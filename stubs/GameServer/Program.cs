@@ -1,0 +1,36 @@
+// Stand-in for the game's P and H servers: runs them until stdin closes or the process is killed.
+using System;
+using System.IO;
+using System.Threading;
+
+namespace GameServer
+{
+    public static class Program
+    {
+        /// <summary>
+        /// Args: [P port] [H port]; else the environment's GAMESERVER_P_PORT and GAMESERVER_H_PORT;
+        /// else 11112 and 11122. Port 0 takes any free port.
+        /// </summary>
+        public static void Main(string[] args)
+        {
+            var server = new Server(Port(args, 0, "GAMESERVER_P_PORT", 11112), Port(args, 1, "GAMESERVER_H_PORT", 11122));
+            server.Start();
+            Console.WriteLine("P on 127.0.0.1:" + server.PPort + ", H on 127.0.0.1:" + server.HPort);
+            while (Console.In.ReadLine() != null)
+            {
+            }
+            // A background job's stdin is /dev/null: it runs until killed.
+            if (new FileInfo("/proc/self/fd/0").LinkTarget == "/dev/null")
+            {
+                Thread.Sleep(Timeout.Infinite);
+            }
+            server.Stop();
+        }
+
+        static int Port(string[] args, int index, string variable, int defaultPort)
+        {
+            string value = args.Length > index ? args[index] : Environment.GetEnvironmentVariable(variable);
+            return string.IsNullOrEmpty(value) ? defaultPort : int.Parse(value);
+        }
+    }
+}
