@@ -260,6 +260,8 @@ public class MainController : MonoBehaviour, LifeCycle.LifeCycleListener
             return;
         }
 
+        _curLoginUsername = username;
+        _curLoginPassword = password;
         ForceStartCLCycle();
     }
 

@@ -32,23 +32,21 @@ namespace GameServer
         static void OnPLogin(Connection conn, PLogin msg)
         {
             Account account;
-            if (!conn.State.Accounts.TryGetValue(msg.Username, out account))
+            ResultType result = !conn.State.Accounts.TryGetValue(msg.Username, out account) ? ResultType.P_LOGIN_USER_NOT_FOUND
+                : account.Password == null || account.Password != msg.Password ? ResultType.P_LOGIN_PASSWORD_WRONG : ResultType.OK;
+            if (result != ResultType.OK)
             {
-                conn.Send(Cmd.PLoginResult, new PLoginResult((int)ResultType.P_LOGIN_USER_NOT_FOUND));
+                // PLoginResult shows nothing on a failure, so the reason goes out as a toast too.
+                conn.Send(Cmd.PToast, new Toast { Type = ToastType.ErrorToast, Content = FailedReason.GetReasonFromResult(result) });
+                conn.Send(Cmd.PLoginResult, new PLoginResult((int)result));
+                return;
             }
-            else if (account.Password == null || account.Password != msg.Password)
+            conn.Send(Cmd.PLoginResult, new PLoginResult((int)ResultType.OK)
             {
-                conn.Send(Cmd.PLoginResult, new PLoginResult((int)ResultType.P_LOGIN_PASSWORD_WRONG));
-            }
-            else
-            {
-                conn.Send(Cmd.PLoginResult, new PLoginResult((int)ResultType.OK)
-                {
-                    Username = account.Username,
-                    Token = conn.State.NewToken(account),
-                    HallServerAddr = conn.Listener.Server.HallAddress
-                });
-            }
+                Username = account.Username,
+                Token = conn.State.NewToken(account),
+                HallServerAddr = conn.Listener.Server.HallAddress
+            });
         }
 
         /// <summary>
@@ -61,7 +59,7 @@ namespace GameServer
             {
                 return ResultType.OK;
             }
-            conn.Send(toastCmd, new Toast { Type = ToastType.ErrorToast, Content = "用户名已存在" });
+            conn.Send(toastCmd, new Toast { Type = ToastType.ErrorToast, Content = FailedReason.GetReasonFromResult(ResultType.P_REGISTER_USER_EXIST) });
             return ResultType.P_REGISTER_USER_EXIST;
         }
     }

@@ -93,6 +93,11 @@ namespace UnityEngine
             return Divide(Quaternion.Inverse(localRotation) * (p - localPosition), localScale);
         }
 
+        public Transform root
+        {
+            get { return parent == null ? this : parent.root; }
+        }
+
         public Transform parent
         {
             get { return _parent; }

@@ -11,6 +11,7 @@ namespace UnityEngine
         internal bool active = true;
         /// <summary>A prefab or a copy under construction: never active in the hierarchy.</summary>
         internal bool asset;
+        internal bool kept;
         /// <summary>Made by the stand-in prefab rule: GetComponent adds what it is asked for.</summary>
         internal bool blank;
         internal bool clone;

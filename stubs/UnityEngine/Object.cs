@@ -46,7 +46,12 @@ namespace UnityEngine
             }
         }
 
-        public static void DontDestroyOnLoad(Object target) { }
+        /// <summary>The object's root survives Player.Clear, as it would a scene load.</summary>
+        public static void DontDestroyOnLoad(Object target)
+        {
+            var go = target as GameObject ?? ((Component)target).gameObject;
+            go.transform.root.gameObject.kept = true;
+        }
 
         public static Object[] FindObjectsOfType(Type type)
         {

@@ -63,6 +63,16 @@ namespace UnityEngine
             while (Now < end);
         }
 
+        /// <summary>Destroys every object but those kept by DontDestroyOnLoad, as loading an empty scene does, so that a test can build the scene anew.</summary>
+        public static void Clear()
+        {
+            foreach (var go in Engine.all.ToArray().Where(go => !go.transform.root.gameObject.kept))
+            {
+                Engine.DestroyNow(go);
+            }
+            Engine.EndFrame();
+        }
+
         /// <summary>Runs frames in real time, reading commands from input between them, until quit or the input ends.</summary>
         public static void Run(TextReader input)
         {

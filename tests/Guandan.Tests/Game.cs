@@ -1,0 +1,82 @@
+using System;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Guandan.Tests
+{
+    /// <summary>
+    /// The program as its start joins it, on the stand-in player, with the stand-in servers in-process.
+    /// </summary>
+    public sealed class Game : IDisposable
+    {
+        /// <summary>The exceptions that scripts threw during the frames.</summary>
+        public static readonly System.Collections.Generic.List<string> Exceptions = new System.Collections.Generic.List<string>();
+
+        static Game()
+        {
+            Application.logMessageReceived += (text, stack, type) =>
+            {
+                if (type == LogType.Exception) Exceptions.Add(text + stack);
+            };
+        }
+
+        public readonly GameServer.Server Server;
+
+        public Game(bool withServer = true, string prefsFile = null)
+        {
+            Player.Clear();
+            Exceptions.Clear();
+            StateManager.State.TransitionTo(new StateManager.NotLoggedIn());
+            CommonData.ClearAll();
+            PlayerPrefs.FilePath = prefsFile ?? Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
+            if (withServer)
+            {
+                Server = new GameServer.Server(0, 0);
+                Server.Start();
+            }
+            // The P server's address as the entrance's IP field saves it; no server listens on port 1.
+            ServerAddressManager.UpdatePServerIP("127.0.0.1", (withServer ? Server.PPort : 1).ToString());
+            Startup.CreateScene();
+        }
+
+        /// <summary>Runs frames until the condition holds; false when the game time runs out first.</summary>
+        public bool Until(Func<bool> condition, float seconds = 30)
+        {
+            for (float t = 0; t < seconds; t += 1 / Player.FrameRate)
+            {
+                Player.Step(1 / Player.FrameRate);
+                if (condition())
+                {
+                    return true;
+                }
+                Thread.Sleep(2);
+            }
+            return false;
+        }
+
+        public void Do(string command)
+        {
+            Player.Execute(command);
+        }
+
+        public string Show()
+        {
+            return Player.Show();
+        }
+
+        public void Dispose()
+        {
+            PServerClient.Instance.Close();
+            HServerClient.Instance.Close();
+            Player.Clear();
+            if (Server != null)
+            {
+                Server.Stop();
+            }
+        }
+    }
+}
