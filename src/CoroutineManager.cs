@@ -66,7 +66,10 @@ public class CoroutineManager : MonoBehaviour
             if (CoroutineList.Contains(cor) && cor.Condition())
             {
                 CoroutineList.Remove(cor);
-                cor.Action();
+                if (cor.Action != null)
+                {
+                    cor.Action();
+                }
             }
         }
     }

@@ -188,9 +188,9 @@ public class LocalGameRequest : MonoBehaviour
             //玩家和ai进贡
             if (isGreaterThan)
             {
-                // When the player is one of two tribute givers, the AI tribute always went into
-                // slot 0 in StartJingong. The player's card therefore always takes slot 1.
-                _jingongPokers[1] = (byte)jingong.PokerId;
+                // Slot i holds the tribute of _jingongSeats[i]; the AI's went into its own slot in
+                // StartJingong.
+                _jingongPokers[_jingongSeats[0] == 0 ? 0 : 1] = (byte)jingong.PokerId;
                 HResponder.Instance.Execute(new JinGongResult { Result = 0, PokerId = jingong.PokerId });
                 HResponder.Instance.Execute(new BJinGongPoker
                 {
@@ -255,8 +255,10 @@ public class LocalGameRequest : MonoBehaviour
             if (exist)
             {
                 //发送贡牌
+                // The card goes back to the giver at the player's own index.
+                var toSeat = _jingongSeats[Array.IndexOf(_huangongSeats, 0)];
                 _seatPokers[0].Remove((byte)huangong.PokerId);
-                _seatPokers[_jingongSeats[0]].Add((byte)huangong.PokerId);
+                _seatPokers[toSeat].Add((byte)huangong.PokerId);
                 HResponder.Instance.Execute(new HuanGongResult
                 {
                     Result = 0,
@@ -265,7 +267,7 @@ public class LocalGameRequest : MonoBehaviour
                 HResponder.Instance.Execute(new BHuanGongPoker
                 {
                     FromSeat = 0,
-                    ToSeat = _jingongSeats[0],
+                    ToSeat = toSeat,
                     PokerId = huangong.PokerId,
                 });
 
@@ -431,6 +433,7 @@ public class LocalGameRequest : MonoBehaviour
         //重置
         _seatByRanks.Clear();
         _lastChupai = null; //一定要写这里，其他的写EndRounnd里面
+        _patternValue.CurrentHost = HostNum; //进贡比牌也按本局的级牌
 
         //初始化牌堆
         var allPokers = new List<byte>();
@@ -606,9 +609,9 @@ public class LocalGameRequest : MonoBehaviour
             {
                 var lowestCardInAll = _seatPokers[_jingongSeats[1]].FirstOrDefault(x => !(new Poker(x).IsHeartHost(HostNum)));
                 _seatPokers[_jingongSeats[1]].Remove(lowestCardInAll);
-                // If seat 0 (the player) is the first giver, it has not paid yet. This AI card
-                // then goes into slot 0 and slot 1 is left for the player's tribute.
-                _jingongPokers[aiJingong ? 1 : 0] = lowestCardInAll;
+                // Slot 1 holds the second giver's tribute; if the player is the first giver, slot 0
+                // waits for the player's card.
+                _jingongPokers[1] = lowestCardInAll;
 
                 HResponder.Instance.Execute(new BJinGongPoker
                 {
@@ -1053,6 +1056,11 @@ public class LocalGameRequest : MonoBehaviour
             _jingongSeats = new int[] { };
             _huangongSeats = new int[] { };
         }
+
+        // The levels of the next round, as the round end shows them.
+        respond.NextTeam1Host = _team1Host;
+        respond.NextTeam2Host = _team2Host;
+        respond.HostTeam = _hostTeam;
 
         //发送牌局信息
         for (int i = 1; i < 4; i++)

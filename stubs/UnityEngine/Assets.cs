@@ -68,7 +68,7 @@ namespace UnityEngine
                 .SelectMany(Types).FirstOrDefault(t => t.Name == name && typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract);
             if (script != null)
             {
-                go.Add(script, 2);
+                go.Add(script, 5);
             }
             return typeof(Component).IsAssignableFrom(type) ? (Object)go.GetComponent(type) : go;
         }

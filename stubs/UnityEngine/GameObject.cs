@@ -95,7 +95,7 @@ namespace UnityEngine
             var c = Find(type);
             if (c == null && blank && !type.IsAbstract && typeof(Component).IsAssignableFrom(type))
             {
-                c = Add(type, 2);
+                c = Add(type, 5);
             }
             return c;
         }

@@ -97,7 +97,7 @@ namespace UnityEngine
             {
                 foreach (var c in root.components.ToArray())
                 {
-                    Fill(c, 2);
+                    Fill(c, 5);
                 }
             }
             if (parent)
@@ -208,7 +208,7 @@ namespace UnityEngine
 
         /// <summary>
         /// The stand-in prefab rule: each null serialized field of an Object type gets a blank object of that
-        /// type, a child for components and GameObjects; arrays get 4 of them. Depth bounds the nesting, and
+        /// type, a child for components and GameObjects; an array gets 4 elements, blank ones for Object types. Depth bounds the nesting, and
         /// so does a cap on fills started from the Awake of filled objects.
         /// </summary>
         internal static void Fill(Component c, int depth)
@@ -223,10 +223,10 @@ namespace UnityEngine
                 foreach (var f in Fields(c.GetType()).Where(f => f.DeclaringType.Assembly != typeof(Object).Assembly && f.GetValue(c) == null).ToArray())
                 {
                     var t = f.FieldType;
-                    if (t.IsArray && typeof(Object).IsAssignableFrom(t.GetElementType()))
+                    if (t.IsArray && t.GetArrayRank() == 1)
                     {
                         var a = Array.CreateInstance(t.GetElementType(), 4);
-                        for (int i = 0; i < a.Length; i++)
+                        for (int i = 0; typeof(Object).IsAssignableFrom(t.GetElementType()) && i < a.Length; i++)
                         {
                             a.SetValue(Blank(t.GetElementType(), f.Name + i, c.transform, depth), i);
                         }

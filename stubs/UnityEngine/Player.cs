@@ -175,18 +175,32 @@ namespace UnityEngine
             return c;
         }
 
+        /// <summary>Calls the named method of the live object; an argument goes to the first overload that can take it (an array as comma-separated items).</summary>
         static void Call(string text)
         {
             var words = text.Split(new[] { ' ' }, 2);
             string name;
             var target = Live(words[0], out name);
-            var m = Engine.FindMethod(target.GetType(), name, words.Length - 1);
-            if (m == null)
+            var args = words.Length - 1;
+            for (var t = target.GetType(); t != null; t = t.BaseType)
             {
-                throw new ArgumentException("no method " + words[0]);
+                foreach (var m in t.GetMethods(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                    .Where(x => x.Name == name && !x.IsGenericMethodDefinition && x.GetParameters().Length == args))
+                {
+                    object arg;
+                    try
+                    {
+                        arg = args == 0 ? null : Convert(words[1], m.GetParameters()[0].ParameterType);
+                    }
+                    catch (Exception)
+                    {
+                        continue;
+                    }
+                    Engine.Call(target, m, arg);
+                    return;
+                }
             }
-            var ps = m.GetParameters();
-            Engine.Call(target, m, ps.Length == 0 ? null : Convert(words.Length > 1 ? words[1] : "", ps[0].ParameterType));
+            throw new ArgumentException("no method " + words[0] + (args == 0 ? "" : " taking " + words[1]));
         }
 
         /// <summary>A string, number, bool or enum member is set; another member holding a widget gets its value property set.</summary>
@@ -230,6 +244,16 @@ namespace UnityEngine
 
         static object Convert(string text, Type type)
         {
+            if (type.IsArray)
+            {
+                var items = text.Split(',');
+                var a = Array.CreateInstance(type.GetElementType(), items.Length);
+                for (int i = 0; i < items.Length; i++)
+                {
+                    a.SetValue(Convert(items[i].Trim(), type.GetElementType()), i);
+                }
+                return a;
+            }
             if (type.IsEnum)
             {
                 return Enum.Parse(type, text, true);
