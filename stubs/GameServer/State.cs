@@ -60,7 +60,7 @@ namespace GameServer
     /// <summary>
     /// Everything P and H know, shared by both; used under its own lock.
     /// </summary>
-    public class State
+    public partial class State
     {
         public const long StartMoney = 5000;
 
