@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using UnityEngine;
 
 /// <summary>
-/// HTTP下载：文件、字符串、字节。回调在主线程执行且只执行一次；连不上时StatusCode为0。
+/// HTTP下载：文件（目录不存在时先建）、字符串、字节。回调在主线程执行且只执行一次；连不上时StatusCode为0，Bytes为空。
 /// </summary>
 public class DownloadMgr : MonoBehaviour
 {
@@ -31,7 +31,11 @@ public class DownloadMgr : MonoBehaviour
 
     public void DownloadFile(string url, string savePath, Action<DownloadResult> callback)
     {
-        Download(url, callback, result => File.WriteAllBytes(savePath, result.Bytes));
+        Download(url, callback, result =>
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(savePath));
+            File.WriteAllBytes(savePath, result.Bytes);
+        });
     }
 
     public void DownloadString(string url, Action<DownloadResult> callback)
@@ -48,7 +52,7 @@ public class DownloadMgr : MonoBehaviour
     {
         Task.Run(async () =>
         {
-            var result = new DownloadResult() { Url = url };
+            var result = new DownloadResult() { Url = url, Bytes = new byte[0] };
             try
             {
                 using (HttpResponseMessage response = await Http.GetAsync(url))

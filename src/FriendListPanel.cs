@@ -22,7 +22,7 @@ public class FriendListPanel : MonoBehaviour
 	public Vector3 TPos;
 	public Vector3 Offset;
 
-	public List<FriendFrame> FriendFrameList;
+	public List<FriendFrame> FriendFrameList = new List<FriendFrame>();
 
 	void Awake()
 	{

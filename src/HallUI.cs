@@ -20,6 +20,9 @@ public class HallUI : BaseUI {
 	}
 
 	public GameObject[] HideForEnterprise;
+	public HallPanel HallPanel;
+	public PersonInfoPanel PersonInfoPanel;
+	public FriendListPanel FriendListPanel;
 
 	protected override void Release() {
 	}

@@ -129,7 +129,7 @@ public class UserBasePanel : BaseTempSingletonPanel
 
     public static void RefreshTrace(long roomId, long tableId)
     {
-        Instance.LblTrace.text = string.Format("在{0} {1}号桌", GetRoomName(roomId), tableId);
+        Instance.LblTrace.text = string.Format("在{0} {1}号桌", GetRoomName(roomId), tableId + 1);
     }
 
     private static string GetRoomName(long roomId)

@@ -215,6 +215,13 @@ public class WindSubPanel : MonoBehaviour {
 			HRequester.Instance.Send(new LeaveRoom());
 	}
 
+	/// <summary>
+	/// A click on the seat of that wind.
+	/// </summary>
+	public void OnWindClick(int windID) {
+		WindArray[windID].OnWindFrameBtnClick();
+	}
+
 	public void OnGetReadyBtnClick() {
 		HRequester.Instance.Send(new Ready(1));
 	}

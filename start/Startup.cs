@@ -1,5 +1,6 @@
 // The host's part: builds the startup scene's root objects and hands them to the stand-in player.
 using System;
+using System.Linq;
 using UnityEngine;
 
 public static class Startup
@@ -8,7 +9,7 @@ public static class Startup
     static readonly string[] Roots =
     {
         "ClientInfoHolder", "CoroutineManager", "AudioManager", "MusicManager", "MainRoot",
-        "RemotePicturesConfigManager", "LoadingMask", "GiftPanel", "MainController"
+        "RemotePicturesConfigManager", "LoadingMask", "GiftPanel", "MainController", "UniLog"
     };
 
     /// <summary>Builds the scene; configure gets ClientInfoHolder before the rest wakes.</summary>
@@ -23,11 +24,26 @@ public static class Startup
                 configure(root.GetComponent<Assets.Scripts.ClientInfoHolder>());
             }
         }
+        // NGUI's UIRoot scales the layout to the screen: its height is 2 world units.
+        MainRoot.UIParent.localScale = Vector3.one * (2f / MainRoot.StdCameraRange.y);
+        // The TV box cursor moves in MainRoot's layout; it removes itself unless ClientInfoHolder uses it.
+        ((GameObject)Resources.Load("FocusCursor")).InstantiateAndReset(MainRoot.UIParent);
     }
 
+    /// <summary>
+    /// "demo" runs the plug-in test screen alone. Otherwise each argument "Field=value" sets a field of
+    /// ClientInfoHolder, e.g. UseTVBoxCursor=true.
+    /// </summary>
     public static void Main(string[] args)
     {
-        CreateScene();
+        if (args.Contains("demo"))
+        {
+            new GameObject("Demo").AddComponent<Demo>();
+        }
+        else
+        {
+            CreateScene(holder => Array.ForEach(args, arg => Player.Execute("set ClientInfoHolder." + arg.Replace('=', ' '))));
+        }
         Player.Run(Console.In);
     }
 }

@@ -18,7 +18,6 @@ namespace GameServer
             h.On<Up.URefreshFriendList>(OnRefreshFriendList);
             h.On<Up.RequestLoginRewardConfig>(conn => conn.Send(Cmd.NLoginRewardConfigResult, new LoginRewardConfig { MyLoginDays = conn.Account.LoginDays }));
             // The push token needs no answer.
-            h.On<Up.BindUserPushInfo>(conn => { });
         }
 
         /// <summary>
@@ -47,8 +46,9 @@ namespace GameServer
             conn.Send(Cmd.HLoginResult, new HLoginResult((int)ResultType.OK)
             {
                 User = account.ToUser(),
-                HallData = new HallData { RoomList = conn.State.Rooms, Bag = new Bag() }
+                HallData = new HallData { RoomList = conn.State.Rooms, Bag = new Bag { ItemList = account.Bag }, CommodityList = conn.State.Commodities, ExchangeList = conn.State.Exchanges, PrepaymentList = conn.State.Prepayments }
             });
+            conn.Send(Cmd.TreasureChestAck, State.TreasureChest(account));
         }
 
         static void OnRefreshFriendList(Connection conn)

@@ -10,8 +10,8 @@ namespace GameServer
     {
         public static void Register(Listener p)
         {
-            // No hint pictures yet, so the client goes straight on to the login.
-            p.On<Up.ClientVersion, ClientVersion>((conn, msg) => conn.Send(Cmd.GetVersionResult, new VersionResult((int)ResultType.OK)));
+            p.On<Up.ClientVersion, ClientVersion>((conn, msg) => conn.Send(Cmd.GetVersionResult,
+                NoticeHandlers.Fill(conn.State, new VersionResult((int)ResultType.OK) { TextChatPresets = conn.State.TextChatPresets })));
             p.On<Up.VisitorLogin, VisitorLogin>(OnVisitorLogin);
             p.On<Up.PLogin, PLogin>(OnPLogin);
             p.On<Up.PRegister, PRegister>((conn, msg) =>

@@ -31,6 +31,10 @@ namespace GameServer
             H = new Listener(this, "H", hPort);
             PHandlers.Register(P);
             HHandlers.Register(H);
+            ShopHandlers.Register(H);
+            HallHandlers.Register(H);
+            ChatHandlers.Register(H);
+            NoticeHandlers.Register(this);
         }
 
         public int PPort { get { return P.Port; } }
@@ -51,6 +55,7 @@ namespace GameServer
         {
             P.Stop();
             H.Stop();
+            NoticeHandlers.Stop(State);
         }
     }
 
@@ -69,6 +74,10 @@ namespace GameServer
         /// The open connections; read and changed under the lock of State.
         /// </summary>
         public readonly List<Connection> Connections = new List<Connection>();
+        /// <summary>
+        /// Runs once for each connection that closes, under the lock of State.
+        /// </summary>
+        public Action<Connection> Closed;
 
         public Listener(Server server, string name, int port)
         {
@@ -260,7 +269,10 @@ namespace GameServer
             _client.Close();
             lock (State)
             {
-                Listener.Connections.Remove(this);
+                if (Listener.Connections.Remove(this) && Listener.Closed != null)
+                {
+                    Listener.Closed(this);
+                }
             }
         }
     }

@@ -6,7 +6,7 @@ namespace GameServer
 {
     using Assets.Scripts.Communication.Proto;
 
-    public class Account
+    public partial class Account
     {
         public const int ExpPerLevel = 100;
 
@@ -49,7 +49,14 @@ namespace GameServer
                 ExpFloor = (Level - 1) * ExpPerLevel,
                 ExpCeil = Level * ExpPerLevel,
                 Money = Money,
-                Vip = 0,
+                Vip = Vip,
+                VipLeftDays = VipLeftDays,
+                SecondMoney = SecondMoney,
+                Hair = Hair,
+                Body = Body,
+                ItemShowList = ItemShowList,
+                Email = Email,
+                Description = Description,
                 RoundCount = RoundCount,
                 WinCount = WinCount,
                 EscapeCount = EscapeCount

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
@@ -17,6 +18,12 @@ namespace UnityEngine
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static int frameCount { get; private set; }
         public static float realtimeSinceStartup { get { return (float)Player.Now; } }
+
+        internal static void Reset()
+        {
+            time = deltaTime = 0;
+            frameCount = 0;
+        }
 
         /// <summary>Frame time follows the clock; one step is at most a third of a second, as in Unity.</summary>
         internal static void NextFrame(double now)
@@ -308,15 +315,52 @@ namespace UnityEngine
         public float distance { get; set; }
     }
 
-    /// <summary>There are no physics shapes, so nothing is ever hit.</summary>
+    /// <summary>
+    /// Rays meet the enabled BoxColliders of active objects on the mask's layers, as boxes along the world's
+    /// axes. A box that holds the ray's origin is not hit, as in Unity.
+    /// </summary>
     public static class Physics
     {
-        public static bool Raycast(Ray ray, float maxDistance) { return false; }
+        public static bool Raycast(Ray ray, float maxDistance)
+        {
+            RaycastHit hit;
+            return Raycast(ray, out hit, maxDistance);
+        }
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask = -1)
         {
             hitInfo = default(RaycastHit);
-            return false;
+            foreach (var go in Engine.all.ToArray())
+            {
+                foreach (var box in go.components.OfType<BoxCollider>())
+                {
+                    Vector3 o = ray.origin - box.transform.TransformPoint(box.center), d = ray.direction, h = Vector3.Scale(box.size, box.transform.lossyScale) / 2;
+                    float enter = float.NegativeInfinity, exit = float.PositiveInfinity;
+                    Slab(o.x, d.x, h.x, ref enter, ref exit);
+                    Slab(o.y, d.y, h.y, ref enter, ref exit);
+                    Slab(o.z, d.z, h.z, ref enter, ref exit);
+                    if (go.activeInHierarchy && box.enabled && (layerMask >> go.layer & 1) != 0 && enter <= exit && enter > 0
+                        && enter <= maxDistance && (!hitInfo.collider || enter < hitInfo.distance))
+                    {
+                        hitInfo = new RaycastHit { collider = box, distance = enter, point = ray.origin + d * enter };
+                    }
+                }
+            }
+            return hitInfo.collider;
+        }
+
+        /// <summary>Narrows the ray's span inside the box to the span between the box's two faces on one axis.</summary>
+        static void Slab(float origin, float direction, float half, ref float enter, ref float exit)
+        {
+            half = Math.Abs(half);
+            if (direction == 0)
+            {
+                exit = Math.Abs(origin) > half ? float.NegativeInfinity : exit;
+                return;
+            }
+            float a = (-half - origin) / direction, b = (half - origin) / direction;
+            enter = Math.Max(enter, Math.Min(a, b));
+            exit = Math.Min(exit, Math.Max(a, b));
         }
     }
 

@@ -208,7 +208,8 @@ namespace UnityEngine
 
         /// <summary>
         /// The stand-in prefab rule: each null serialized field of an Object type gets a blank object of that
-        /// type, a child for components and GameObjects; an array gets 4 elements, blank ones for Object types. Depth bounds the nesting, and
+        /// type, a child for components and GameObjects; an array gets 4 elements, blank ones for Object types, and the null
+        /// elements of an array of Object type that its initializer made get blank ones. Depth bounds the nesting, and
         /// so does a cap on fills started from the Awake of filled objects.
         /// </summary>
         internal static void Fill(Component c, int depth)
@@ -220,15 +221,16 @@ namespace UnityEngine
             _filling++;
             try
             {
-                foreach (var f in Fields(c.GetType()).Where(f => f.DeclaringType.Assembly != typeof(Object).Assembly && f.GetValue(c) == null).ToArray())
+                foreach (var f in Fields(c.GetType()).Where(f => f.DeclaringType.Assembly != typeof(Object).Assembly
+                    && (f.GetValue(c) == null || f.FieldType.IsArray && typeof(Object).IsAssignableFrom(f.FieldType.GetElementType()))).ToArray())
                 {
                     var t = f.FieldType;
                     if (t.IsArray && t.GetArrayRank() == 1)
                     {
-                        var a = Array.CreateInstance(t.GetElementType(), 4);
+                        var a = (Array)f.GetValue(c) ?? Array.CreateInstance(t.GetElementType(), 4);
                         for (int i = 0; typeof(Object).IsAssignableFrom(t.GetElementType()) && i < a.Length; i++)
                         {
-                            a.SetValue(Blank(t.GetElementType(), f.Name + i, c.transform, depth), i);
+                            a.SetValue(a.GetValue(i) ?? Blank(t.GetElementType(), f.Name + i, c.transform, depth), i);
                         }
                         f.SetValue(c, a);
                     }
@@ -238,7 +240,9 @@ namespace UnityEngine
                     }
                     else if (typeof(Object).IsAssignableFrom(t))
                     {
-                        f.SetValue(c, Blank(t, f.Name, c.transform, depth));
+                        // A TextAsset field gets the text that the project ships under the field's name.
+                        var text = t == typeof(TextAsset) ? Resources.Load<TextAsset>(f.Name) : null;
+                        f.SetValue(c, (object)text ?? Blank(t, f.Name, c.transform, depth));
                     }
                 }
             }

@@ -73,6 +73,15 @@ namespace UnityEngine
             Engine.EndFrame();
         }
 
+        /// <summary>As a new run of the program: the scene is cleared and the clock and frame count start again from 0.</summary>
+        public static void Restart()
+        {
+            Clear();
+            _watch.Restart();
+            _skipped = 0;
+            Time.Reset();
+        }
+
         /// <summary>Runs frames in real time, reading commands from input between them, until quit or the input ends.</summary>
         public static void Run(TextReader input)
         {

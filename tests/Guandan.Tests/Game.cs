@@ -26,9 +26,9 @@ namespace Guandan.Tests
 
         public readonly GameServer.Server Server;
 
-        public Game(bool withServer = true, string prefsFile = null)
+        public Game(bool withServer = true, string prefsFile = null, Action<Assets.Scripts.ClientInfoHolder> configure = null)
         {
-            Player.Clear();
+            Player.Restart();
             Exceptions.Clear();
             StateManager.State.TransitionTo(new StateManager.NotLoggedIn());
             CommonData.ClearAll();
@@ -40,7 +40,7 @@ namespace Guandan.Tests
             }
             // The P server's address as the entrance's IP field saves it; no server listens on port 1.
             ServerAddressManager.UpdatePServerIP("127.0.0.1", (withServer ? Server.PPort : 1).ToString());
-            Startup.CreateScene();
+            Startup.CreateScene(configure);
         }
 
         /// <summary>Runs frames until the condition holds; false when the game time runs out first.</summary>

@@ -30,49 +30,49 @@ namespace Com.Calvalin
 
 		public static void OnStart() 
 		{
-			return;
+			Plugins.Analytics.Send("onStart");
 		}
 		public static void SetAccount(string username, string nickname, int type, int sex, int level) 
 		{
-			return;
+			Plugins.Analytics.Send("setAccount", username, nickname, type, sex, level);
 		}
 
 		public static void OnEnd() 
 		{
-			return;
+			Plugins.Analytics.Send("onEnd");
 		}
 		public static void OnChargeRequest(string outTradeNo, string prepayment, double price, double currencyCount, string payChannel, string moneyType = "CNY") 
 		{
-			return;
+			Plugins.Analytics.Send("onChargeRequest", outTradeNo, prepayment, price, currencyCount, payChannel, moneyType);
 		}
 
 		public static void OnChargeSuccess(string outTradeNo)
 		{
-			return;
+			Plugins.Analytics.Send("onChargeSuccess", outTradeNo);
 		}
 		public static void OnReward(double currencyCount, string reason) 
 		{
-			return;
+			Plugins.Analytics.Send("onReward", currencyCount, reason);
 		}
 		public static void OnPurchase(string commodityName, int count, double currencyCount) 
 		{
-			return;
+			Plugins.Analytics.Send("onPurchase", commodityName, count, currencyCount);
 		}
 		public static void OnUse(string commodityName, int count) 
 		{
-			return;
+			Plugins.Analytics.Send("onUse", commodityName, count);
 		}
 		public static void OnStartRound(long roomId, long tableId)
 		{
-			return;
+			Plugins.Analytics.Send("onBegin", RoundEventId(roomId, tableId));
 		}
 		public static void OnEndRound(long roomId, long tableId)
 		{
-			return;
+			Plugins.Analytics.Send("onCompleted", RoundEventId(roomId, tableId));
 		}
 		public static void OnRoundFailed(long roomId, long tableId, string reason) 
 		{
-			return;
+			Plugins.Analytics.Send("onFailed", RoundEventId(roomId, tableId), reason);
 		}
 		/// <summary>
 		/// Builds an id from room and table; roomId 12 and tableId 3 give "R12_T3", and a negative
@@ -98,6 +98,7 @@ namespace Com.Calvalin
 			{
         param.Add(kv.Key, kv.Value);
 			}
+			Unity.Plugin.CalvalinAnalysis.Instance.OnEvent(actionType.ToString(), param);
 		}
 	}
 }

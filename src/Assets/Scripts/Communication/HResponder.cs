@@ -80,6 +80,9 @@ namespace Assets.Scripts.Communication {
                 case Cmd.EditPasswordResult:
                     upperReceivedCmd = new EditPasswordResult();
                     break;
+                case Cmd.ChooseNicknameResult:
+                    upperReceivedCmd = new ChooseNicknameResult();
+                    break;
                 // Replies at once with the ack type and the local clock as DateTime ticks (100 ns
                 // units since 0001-01-01). No handler is created for the probe.
                 case Cmd.HostDetect:

@@ -1114,6 +1114,7 @@ namespace Assets.Scripts.Communication.UpperPart
         public const int BRoomInOut = 53;
         public const int UserInfoResult = 72;
         public const int EditUserInfoResult = 74;
+        public const int ChooseNicknameResult = 76;
         public const int EditPasswordResult = 78;
         public const int BuyCommodityResult = (int)HeaderCmdId.BuyCommodity + 1;
         public const int UseCommodityResult = 112;

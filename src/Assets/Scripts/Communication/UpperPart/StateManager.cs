@@ -606,6 +606,8 @@ namespace Assets.Scripts.Communication.UpperPart
                     item.Count = LeftCount;
                     item.State = UseOrNot;
                 }
+                // Worn at once, so the shop shows it in use before the user info comes back.
+                CommonData.MyUser.InstallItem(Cname, UseOrNot == 1);
                 if (CommoditySubPanel.Instance)
                 {
                     CommoditySubPanel.Instance.RefreshContent();
@@ -637,7 +639,7 @@ namespace Assets.Scripts.Communication.UpperPart
                 CommonData.MyUser.SyncWith(User);
                 DataRefresher.Instance.Refresh();
                 HallPanel.RefreshInterface();
-                PersonInfoPanel.RefreshInterface();
+                MainController.Instance.RefreshMyInfo();
                 FirstPersonGamePanel.RefreshInterface();
                 TopdownGamePanel.RefreshInterface();
                 if(ShopPanel.Instance)

@@ -54,7 +54,7 @@ namespace Com.Calvalin.Unity.Plugin
 
         public static string Token()
         {
-            return string.Empty;
+            return Plugins.Phone.PushToken;
         }
 
         /**
@@ -87,6 +87,7 @@ namespace Com.Calvalin.Unity.Plugin
          */
         public static void ShowToast(string toast)
         {
+            Plugins.Phone.Toast(toast);
         }
     }
 }

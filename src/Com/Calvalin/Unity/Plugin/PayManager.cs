@@ -113,6 +113,7 @@ namespace Com.Calvalin.Unity.Plugin
             {
                 productDesc = string.Empty;
             }
+            Payment.BillingService.Pay(RECEIVER, outTradeNo, payChannel, price);
         }
 
         public void PostTrade(string outTradeNo)

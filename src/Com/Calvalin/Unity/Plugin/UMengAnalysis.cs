@@ -17,6 +17,7 @@ namespace Com.Calvalin.Unity.Plugin
             {
                 return;
             }
+            Plugins.Analytics.Send("init", appKey, channel);
         }
 
         public void OnEvent(string eventId, Dictionary<string, Object> dic)
@@ -60,6 +61,7 @@ namespace Com.Calvalin.Unity.Plugin
             {
                 XLog.LogError(TAG, e.Message);
             }
+            Plugins.Analytics.Send("onEvent", eventId, json);
         }
 
         public void OnImportantEvent(string eventId, Dictionary<string, Object> dic)
@@ -102,6 +104,7 @@ namespace Com.Calvalin.Unity.Plugin
             {
                 XLog.LogError(TAG, e.Message);
             }
+            Plugins.Analytics.Send("onImportantEvent", eventId, json);
         }
 
         public void StartLevel(string level)
@@ -110,6 +113,7 @@ namespace Com.Calvalin.Unity.Plugin
             {
                 return;
             }
+            Plugins.Analytics.Send("startLevel", level);
         }
 
         public void FinishLevel(string level)
@@ -118,6 +122,7 @@ namespace Com.Calvalin.Unity.Plugin
             {
                 return;
             }
+            Plugins.Analytics.Send("finishLevel", level);
         }
 
         public void FailLevel(string level)
@@ -126,6 +131,7 @@ namespace Com.Calvalin.Unity.Plugin
             {
                 return;
             }
+            Plugins.Analytics.Send("failLevel", level);
         }
 
         public void Pay(double money, string item, int number, double price, int payChannel)
@@ -134,6 +140,7 @@ namespace Com.Calvalin.Unity.Plugin
             {
                 return;
             }
+            Plugins.Analytics.Send("pay", money, item, number, price, payChannel);
         }
 
         public void Buy(string item, int number, double price)
@@ -142,6 +149,7 @@ namespace Com.Calvalin.Unity.Plugin
             {
                 return;
             }
+            Plugins.Analytics.Send("buy", item, number, price);
         }
 
         public void Use(string item, int number, double price)
@@ -150,6 +158,7 @@ namespace Com.Calvalin.Unity.Plugin
             {
                 return;
             }
+            Plugins.Analytics.Send("use", item, number, price);
         }
 
         public void bonus(string item, int number, double price, int trigger)
@@ -158,6 +167,7 @@ namespace Com.Calvalin.Unity.Plugin
             {
                 return;
             }
+            Plugins.Analytics.Send("bonus", item, number, price, trigger);
         }
     }
 }

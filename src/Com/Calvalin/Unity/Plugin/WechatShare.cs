@@ -194,6 +194,7 @@ namespace Com.Calvalin.Unity.Plugin
             if (thumb == null) thumb = "thumb.png";
             try
             {
+                Plugins.WeChat.SharePic(path, title);
             }
             catch (System.Exception e)
             {
@@ -220,6 +221,7 @@ namespace Com.Calvalin.Unity.Plugin
             if (thumb == null) thumb = "thumb.png";
             try
             {
+                Plugins.WeChat.ShareWebpage(url, title);
             }
             catch (System.Exception e)
             {

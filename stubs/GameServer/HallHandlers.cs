@@ -1,0 +1,95 @@
+// Stand-in for the game's H server: the requests of the rooms, the tables and the round.
+namespace GameServer
+{
+    using Assets.Scripts.Communication;
+    using Assets.Scripts.Communication.Proto;
+    using Cmd = Assets.Scripts.Communication.UpperPart.Cmd;
+    using Up = Assets.Scripts.Communication.UpperPart;
+
+    public static class HallHandlers
+    {
+        public static void Register(Listener h)
+        {
+            h.On<Up.ChooseRoom, ChooseRoom>(OnChooseRoom);
+            h.On<Up.LeaveRoom>(conn =>
+            {
+                LeaveRoom(conn);
+                conn.Send(Cmd.LeaveRoomResult, new LeaveRoomResult(0) { RoomList = conn.State.Rooms });
+            });
+            h.On<Up.QuickStart>(conn =>
+            {
+                var current = conn.State.TableOf(conn);
+                Sit(conn, conn.State.Tables(conn.State.RoomOf[conn]).Find(x => x != current && x.FreeSeat >= 0));
+            });
+            h.On<Up.ChooseTable, ChooseTable>(OnChooseTable);
+            h.On<Up.LeaveTable>(conn =>
+            {
+                conn.State.TableOf(conn).Leave(conn);
+                conn.Send(Cmd.LeaveTableResult, new LeaveTableResult(0) { TableList = conn.State.RoomOf[conn].TableList });
+            });
+            h.On<Up.ChooseSeat, ChooseSeat>((conn, msg) => conn.State.TableOf(conn).ChooseSeat(conn, msg.Seat));
+            h.On<Up.Ready, Ready>((conn, msg) => conn.State.TableOf(conn).Ready(conn, msg.ReadyOrNot));
+            h.On<Up.TempLeave, TempLeave>((conn, msg) => conn.State.TableOf(conn).TempLeave(conn, msg.TempLeaveOrNot));
+            h.On<Up.ChuPai, ChuPai>((conn, msg) => conn.State.TableOf(conn).ChuPai(conn, msg.Chupai));
+            // A client that goes away leaves its table and room.
+            h.Closed += LeaveRoom;
+        }
+
+        /// <summary>
+        /// Refused, with the reason, when the user's money is under the room's minimum. Otherwise the
+        /// room's tables follow (GLoginResult), as its game server would send them.
+        /// </summary>
+        static void OnChooseRoom(Connection conn, ChooseRoom msg)
+        {
+            Room room = conn.State.Rooms.Find(x => x.RoomId == msg.RoomId);
+            if (conn.Account.Money < room.MoneyThreshhold)
+            {
+                conn.Send(Cmd.ChooseRoomFail, new ChooseRoomFail(room.RoomId, (int)ResultType.LESS_THAN_THRESH_HOLD)
+                {
+                    Description = FailedReason.GetReasonFromResult(ResultType.LESS_THAN_THRESH_HOLD) + "：至少"
+                        + CurrencyHelper.GetPriceLabel(room.MoneyThreshhold, (CurrencyHelper.CurrencyType)room.CurrencyType)
+                });
+                return;
+            }
+            LeaveRoom(conn);
+            conn.State.Tables(room);
+            conn.State.MoveTo(conn, room);
+            conn.Send(Cmd.ChooseRoomResult, new ChooseRoomResult(0) { RoomId = room.RoomId });
+            conn.Send(Cmd.GLoginResult, new GLoginResult(0) { Room = room });
+        }
+
+        static void OnChooseTable(Connection conn, ChooseTable msg)
+        {
+            var table = conn.State.Tables(conn.State.RoomOf[conn]).Find(x => x.Info.TableId == msg.TableId);
+            if (table.FreeSeat < 0)
+            {
+                conn.Send(Cmd.ChooseTableResult, new ChooseTableResult((int)ResultType.G_TABLE_FULL));
+                return;
+            }
+            Sit(conn, table);
+        }
+
+        /// <summary>
+        /// From another table, the player leaves it first.
+        /// </summary>
+        static void Sit(Connection conn, HallTable table)
+        {
+            var current = conn.State.TableOf(conn);
+            if (current != null)
+            {
+                current.Leave(conn);
+            }
+            table.Sit(conn, table.FreeSeat);
+        }
+
+        static void LeaveRoom(Connection conn)
+        {
+            var table = conn.State.TableOf(conn);
+            if (table != null)
+            {
+                table.Leave(conn);
+            }
+            conn.State.MoveTo(conn, null);
+        }
+    }
+}
