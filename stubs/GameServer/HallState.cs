@@ -61,16 +61,16 @@ namespace GameServer
             if (RoomOf.TryGetValue(conn, out old))
             {
                 RoomOf.Remove(conn);
-                Count(conn, old, 0);
+                CountPlayers(conn, old, 0);
             }
             if (room != null)
             {
                 RoomOf[conn] = room;
-                Count(conn, room, 1);
+                CountPlayers(conn, room, 1);
             }
         }
 
-        void Count(Connection conn, Room room, int inOrOut)
+        void CountPlayers(Connection conn, Room room, int inOrOut)
         {
             room.CurrentPlayerNum = RoomOf.Count(x => x.Value == room);
             var message = new BRoomInOut(inOrOut, room.RoomId, (int)room.CurrentPlayerNum, conn.Account.Nickname);

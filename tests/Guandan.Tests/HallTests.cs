@@ -31,7 +31,7 @@ namespace Guandan.Tests
         {
             var game = EnterHall();
             game.Do("call RoomSubPanel.OnRoomClick 0");
-            Assert.True(game.Until(() => StateManager.IsInsideRoom), "DBG " + StateManager.State + " " + CommonData.Username + "\n" + string.Join("\n", Game.Exceptions) + game.Show());
+            Assert.True(game.Until(() => StateManager.IsInsideRoom));
             game.Do("call TableSubPanel.OnFastJoinBtnClick");
             Assert.True(game.Until(() => StateManager.IsInWindSubPanel));
             return game;
