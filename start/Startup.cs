@@ -28,6 +28,9 @@ public static class Startup
         MainRoot.UIParent.localScale = Vector3.one * (2f / MainRoot.StdCameraRange.y);
         // The TV box cursor moves in MainRoot's layout; it removes itself unless ClientInfoHolder uses it.
         ((GameObject)Resources.Load("FocusCursor")).InstantiateAndReset(MainRoot.UIParent);
+        // The scene's presenter panel is MainController's object, shown in enterprise mode; the rolling text runs over the layout.
+        MainController.Instance.PresenterControlPanel.GetComponent<Assets.Scripts.UI.Foreground.PresenterControlPanel>();
+        ((GameObject)Resources.Load("RollingTextPanel")).InstantiateAndReset(MainRoot.UIParent);
     }
 
     /// <summary>

@@ -61,6 +61,11 @@ namespace GameServer
         static void OnChooseTable(Connection conn, ChooseTable msg)
         {
             var table = conn.State.Tables(conn.State.RoomOf[conn]).Find(x => x.Info.TableId == msg.TableId);
+            if (msg.Type > (int)CharacterType.Player)
+            {
+                PresenterHandlers.Watch(conn, table);
+                return;
+            }
             if (table.FreeSeat < 0)
             {
                 conn.Send(Cmd.ChooseTableResult, new ChooseTableResult((int)ResultType.G_TABLE_FULL));

@@ -113,6 +113,8 @@ namespace GameServer
             });
         }
 
+        public bool Playing { get { return _playing; } }
+
         public int FreeSeat { get { return Array.FindIndex(Users, x => x == null); } }
 
         public void Sit(Connection conn, int seat)
@@ -188,7 +190,7 @@ namespace GameServer
         /// <summary>
         /// Fills the empty seats with ready stand-ins and deals 27 cards a seat.
         /// </summary>
-        void StartRound()
+        public void StartRound()
         {
             for (int seat = FreeSeat; seat >= 0; seat = FreeSeat)
             {
@@ -361,6 +363,7 @@ namespace GameServer
                 Info.Team2Host = next;
             }
             Info.HostTeam = team1 ? 1 : 2;
+            _state.RoundEnded(this, team1);
             var users = Users;
             var scores = _ranks.Select(x => x % 2 == first % 2 ? up : -up).ToArray();
             for (int i = 0; i < 4; i++)

@@ -33,6 +33,7 @@ namespace GameServer
             HHandlers.Register(H);
             ShopHandlers.Register(H);
             HallHandlers.Register(H);
+            PresenterHandlers.Register(H);
             ChatHandlers.Register(H);
             NoticeHandlers.Register(this);
         }

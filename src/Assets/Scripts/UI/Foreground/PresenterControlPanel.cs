@@ -171,6 +171,7 @@ namespace Assets.Scripts.UI.Foreground
 
 		public void OnPlayRollingTextClick()
 		{
+			RollingTextPanel.QueueAText(IptRollingText.value);
 		}
 
 		private static AlertDialog.OnButtonClickMethod ie;

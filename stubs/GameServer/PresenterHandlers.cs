@@ -1,0 +1,75 @@
+// Stand-in for the game's H server: the requests of the presenter (enterprise mode), answered to the table it watches.
+using System.Linq;
+
+namespace GameServer
+{
+    using Assets.Scripts.Communication.Proto;
+    using Cmd = Assets.Scripts.Communication.UpperPart.Cmd;
+    using Up = Assets.Scripts.Communication.UpperPart;
+
+    public static class PresenterHandlers
+    {
+        public static void Register(Listener h)
+        {
+            h.On<Up.SetTeamName, SetTeamName>((conn, msg) =>
+            {
+                var table = conn.State.Spectators[conn];
+                conn.State.StatsOf(table).TeamNames[msg.Team - 1] = msg.Name;
+                conn.State.SendToTable(table, Cmd.BTeamNameChanged, new BTeamNameChanged(msg.Team, msg.Name));
+            });
+            h.On<Up.JPauseGame>(conn => conn.State.SendToTable(conn.State.Spectators[conn], Cmd.BJPauseGame, new BJPauseGame()));
+            h.On<Up.JResumeGame>(conn => conn.State.SendToTable(conn.State.Spectators[conn], Cmd.BJResumeGame, new BJResumeGame()));
+            h.On<Up.JStartRound>(OnStartRound);
+            h.On<Up.ShowStats, ShowStats>((conn, msg) =>
+            {
+                var table = conn.State.Spectators[conn];
+                var stats = conn.State.StatsOf(table);
+                conn.State.SendToTable(table, Cmd.BShowStats, new BShowStats(msg.Type, stats.Team1Score, stats.Team2Score) { ScoreList = stats.ScoreList });
+            });
+            h.On<Up.JShowSlideAds, JShowSlideAds>((conn, msg) =>
+                conn.State.SendToTable(conn.State.Spectators[conn], Cmd.BJShowSlideAds, new BJShowSlideAds(msg.Show)));
+            h.On<Up.JSetScoreHistory, JSetScoreHistory>(OnSetScoreHistory);
+            h.Closed += conn => conn.State.Spectators.Remove(conn);
+        }
+
+        /// <summary>
+        /// A spectator joins the table without a seat.
+        /// </summary>
+        public static void Watch(Connection conn, HallTable table)
+        {
+            conn.State.Spectators[conn] = table;
+            conn.Send(Cmd.ChooseTableResult, new ChooseTableResult(0) { Table = table.Info });
+        }
+
+        /// <summary>
+        /// Between rounds, the table starts the next one (stand-ins fill the empty seats).
+        /// </summary>
+        static void OnStartRound(Connection conn)
+        {
+            var table = conn.State.Spectators[conn];
+            if (table.Playing)
+            {
+                return;
+            }
+            conn.State.SendToTable(table, Cmd.BJStartRound, new BJStartRound(table.Info.RoundCount + 1, table.Info.Team1Host, table.Info.Team2Host));
+            table.StartRound();
+        }
+
+        /// <summary>
+        /// Refused when a round has an empty level (0, no rank); otherwise the table's statistics become the presenter's.
+        /// </summary>
+        static void OnSetScoreHistory(Connection conn, JSetScoreHistory msg)
+        {
+            bool refused = msg.ScoreList.Any(x => x.Team1Host == PokerNumType.NULL_NUM || x.Team2Host == PokerNumType.NULL_NUM);
+            if (!refused)
+            {
+                var stats = conn.State.StatsOf(conn.State.Spectators[conn]);
+                stats.Team1Score = msg.Team1Score;
+                stats.Team2Score = msg.Team2Score;
+                stats.WinLevel = msg.WinLevel;
+                stats.ScoreList = msg.ScoreList;
+            }
+            conn.Send(Cmd.JSetScoreHistoryResult, new JSetScoreHistoryResult(refused ? 1 : 0));
+        }
+    }
+}
