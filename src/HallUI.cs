@@ -23,6 +23,7 @@ public class HallUI : BaseUI {
 	public HallPanel HallPanel;
 	public PersonInfoPanel PersonInfoPanel;
 	public FriendListPanel FriendListPanel;
+	public LeftPanelTurn1 LeftPanelTurn1;
 
 	protected override void Release() {
 	}

@@ -203,11 +203,12 @@ namespace Guandan.Tests
         {
             using (var game = LoggedIn())
             {
-                new UnityEngine.GameObject("LeftPanel").AddComponent<LeftPanelTurn1>();
+                game.Do("call EntranceUI.OnEnterHallBtnClick");
+                Assert.True(game.Until(() => HallUI.Instance));
                 game.Do("call LeftPanelTurn1.OnRecoverWinRateClick");
                 Assert.True(game.Until(() => AlertDialog.Instance && AlertDialog.Instance.LblContent.text == "只需[00FF00]1000[金蛋][-]，将胜率恢复成50%"));
                 game.Do("call AlertDialog.OnButton1Click");
-                Assert.True(game.Until(() => Toasted("胜率已恢复") && EntranceUI.Instance.LblLocalMoney.text == "4000[金蛋]"));
+                Assert.True(game.Until(() => Toasted("胜率已恢复") && CommonData.MyUser.Money == 4000));
             }
         }
 
