@@ -115,6 +115,23 @@ namespace GameServer
 
         public bool Playing { get { return _playing; } }
 
+        /// <summary>While the presenter pauses the game, the stand-ins wait.</summary>
+        public bool Paused { get; private set; }
+
+        public void Pause()
+        {
+            Paused = true;
+        }
+
+        public void Resume()
+        {
+            Paused = false;
+            if (_playing && (Conns[_turn] == null || Users[_turn].TempLeave == 1))
+            {
+                Later(StandInDelay, PlayForTurn);
+            }
+        }
+
         public int FreeSeat { get { return Array.FindIndex(Users, x => x == null); } }
 
         public void Sit(Connection conn, int seat)
@@ -253,6 +270,10 @@ namespace GameServer
         /// </summary>
         void PlayForTurn()
         {
+            if (Paused)
+            {
+                return;
+            }
             _ai.MyPokers = _hands[_turn].Select(x => new G.Poker(x)).ToList();
             var play = _last == null ? _ai.SelectChupai() : _ai.SelectChupai(_last, (_lastSeat + 2) % 4 != _turn, _hands[_lastSeat].Count);
             Play(play.Type.Code > 0 ? play : null, ResultType.G_FORCE_CHUPAI, null);

@@ -17,8 +17,16 @@ namespace GameServer
                 conn.State.StatsOf(table).TeamNames[msg.Team - 1] = msg.Name;
                 conn.State.SendToTable(table, Cmd.BTeamNameChanged, new BTeamNameChanged(msg.Team, msg.Name));
             });
-            h.On<Up.JPauseGame>(conn => conn.State.SendToTable(conn.State.Spectators[conn], Cmd.BJPauseGame, new BJPauseGame()));
-            h.On<Up.JResumeGame>(conn => conn.State.SendToTable(conn.State.Spectators[conn], Cmd.BJResumeGame, new BJResumeGame()));
+            h.On<Up.JPauseGame>(conn =>
+            {
+                conn.State.Spectators[conn].Pause();
+                conn.State.SendToTable(conn.State.Spectators[conn], Cmd.BJPauseGame, new BJPauseGame());
+            });
+            h.On<Up.JResumeGame>(conn =>
+            {
+                conn.State.Spectators[conn].Resume();
+                conn.State.SendToTable(conn.State.Spectators[conn], Cmd.BJResumeGame, new BJResumeGame());
+            });
             h.On<Up.JStartRound>(OnStartRound);
             h.On<Up.ShowStats, ShowStats>((conn, msg) =>
             {

@@ -14,6 +14,16 @@ namespace Guandan.Tests
             return UnityEngine.Object.FindObjectsOfType<Toast>().Any(t => t.LblContent.text.Contains(text));
         }
 
+        static int CardsLeft(Game game)
+        {
+            var table = game.Server.State.Spectators.Values.Single();
+            lock (game.Server.State)
+            {
+                var hands = (System.Collections.Generic.List<byte>[])table.GetType().GetField("_hands", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(table);
+                return hands.Sum(h => h.Count);
+            }
+        }
+
         [Fact]
         public void ThePresenterNamesTeamsPausesStartsARoundEditsAndShowsStatsAndRollsAText()
         {
@@ -36,15 +46,20 @@ namespace Guandan.Tests
                 game.Do("call PresenterControlPanel.OnSetTeam2NameClick");
                 Assert.True(game.Until(() => stats.TeamNames[1] != null));
                 Assert.Equal(new[] { "红队", "蓝队" }, stats.TeamNames);
-                game.Do("call PresenterControlPanel.OnPauseClick");
-                Assert.True(game.Until(() => Toasted("游戏暂停")));
-                game.Do("call PresenterControlPanel.OnResumeClick");
-                Assert.True(game.Until(() => Toasted("游戏继续")));
 
-                // The stand-ins take the seats and play.
+                // The stand-ins take the seats and play; a pause holds them until the resume.
                 game.Do("call PresenterControlPanel.OnStartNextRoundClick");
                 Assert.True(game.Until(() => CommonData.CurTableContent.RoundCount == 1));
-                Assert.True(game.Server.State.Spectators.Values.Single().Playing);
+                var table = game.Server.State.Spectators.Values.Single();
+                Assert.True(table.Playing);
+                game.Do("call PresenterControlPanel.OnPauseClick");
+                Assert.True(game.Until(() => Toasted("游戏暂停")));
+                int left = CardsLeft(game);
+                System.Threading.Thread.Sleep(1000);
+                Assert.Equal(left, CardsLeft(game));
+                game.Do("call PresenterControlPanel.OnResumeClick");
+                Assert.True(game.Until(() => Toasted("游戏继续")));
+                Assert.True(game.Until(() => CardsLeft(game) < left || !table.Playing));
                 game.Do("call PresenterControlPanel.OnShowMidStatsClick");
                 Assert.True(game.Until(() => StatsPanel.Instance));
                 Assert.Equal("当前战绩", StatsPanel.Instance.LblTitle.text);
