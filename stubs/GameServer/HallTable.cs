@@ -73,7 +73,8 @@ namespace GameServer
 
         void Send(int cmdId, ISendable message, Connection except = null)
         {
-            foreach (var conn in Conns.Where(x => x != null && x != except))
+            // The presenter and the watchers of the table see it too.
+            foreach (var conn in Conns.Where(x => x != null && x != except).Concat(_state.Spectators.Where(x => x.Value == this).Select(x => x.Key)).ToList())
             {
                 conn.Send(cmdId, message);
             }
