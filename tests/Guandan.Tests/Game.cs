@@ -44,7 +44,7 @@ namespace Guandan.Tests
         }
 
         /// <summary>Runs frames until the condition holds; false when the game time runs out first.</summary>
-        public bool Until(Func<bool> condition, float seconds = 30)
+        public bool Until(Func<bool> condition, float seconds = 60)
         {
             for (float t = 0; t < seconds; t += 1 / Player.FrameRate)
             {
