@@ -589,11 +589,9 @@ public class LocalGameRequest : MonoBehaviour
                 Time = 30
             });
 
-            var aiJingong = false;
             //两贡家
             if (_jingongSeats[0] != 0)
             {
-                aiJingong = true;
                 var lowestCardInAll = _seatPokers[_jingongSeats[0]].FirstOrDefault(x => !(new Poker(x).IsHeartHost(HostNum)));
                 _seatPokers[_jingongSeats[0]].Remove(lowestCardInAll);
                 _jingongPokers[0] = lowestCardInAll;
