@@ -24,14 +24,21 @@ namespace Guandan.Tests
             };
         }
 
+        /// <summary>Game time runs at most this many times as fast as real time, so that the client's own timeouts hold on a busy machine.</summary>
+        const double Speed = 4;
+
         public readonly GameServer.Server Server;
+        readonly System.Diagnostics.Stopwatch _clock;
 
         public Game(bool withServer = true, string prefsFile = null, Action<Assets.Scripts.ClientInfoHolder> configure = null)
         {
             Player.Restart();
+            _clock = System.Diagnostics.Stopwatch.StartNew();
             Exceptions.Clear();
             StateManager.State.TransitionTo(new StateManager.NotLoggedIn());
             CommonData.ClearAll();
+            // The seats' card counts as a new process has them: the presenter's view never sets them.
+            Array.Fill(GuandanData.LeftNoPokersArray, 32);
             PlayerPrefs.FilePath = prefsFile ?? Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
             if (withServer)
             {
@@ -53,7 +60,11 @@ namespace Guandan.Tests
                 {
                     return true;
                 }
-                Thread.Sleep(2);
+                do
+                {
+                    Thread.Sleep(2);
+                }
+                while (Time.time > Speed * _clock.Elapsed.TotalSeconds);
             }
             return false;
         }

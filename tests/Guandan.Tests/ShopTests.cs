@@ -233,6 +233,8 @@ namespace Guandan.Tests
         {
             using (var game = LoggedIn("ann", 5))
             {
+                // The chest's progress comes after the login's result.
+                Assert.True(game.Until(() => CommonData.TreasureChestRoundCount == 5));
                 game.Do("call EntranceUI.OnTreasureChestBtnClick");
                 Assert.Equal("5/5", TreasureChestInfoPanel.Instance.LblProgress.text);
                 game.Do("call TreasureChestInfoPanel.OnOpenClick");
