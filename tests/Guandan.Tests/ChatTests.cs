@@ -107,7 +107,8 @@ namespace Guandan.Tests
             game.Do("set LoginPanel.IptUsername amy");
             game.Do("set LoginPanel.IptPassword pw");
             game.Do("call LoginPanel.OnLoginBtnClick");
-            Assert.True(game.Until(() => CommonData.Username == "amy" && EntranceUI.Instance));
+            // The nickname comes with the H server's login result.
+            Assert.True(game.Until(() => CommonData.Nickname == "艾米" && EntranceUI.Instance));
             game.Do("call EntranceUI.OnEnterHallBtnClick");
             Assert.True(game.Until(() => FriendListPanel.Instance));
             return game;
