@@ -102,11 +102,7 @@ namespace Guandan.Tests
             ChatLogData.ClearAll();
             lock (game.Server.State) game.Server.State.Register("amy", "pw", 1, "艾米");
             Assert.True(game.Until(() => StateManager.IsLoggedIn && EntranceUI.Instance));
-            game.Do("call EntranceUI.OnSwitchAccountBtnClick");
-            game.Do("call SwitchAccountPanel.OnLoginBtnClick");
-            game.Do("set LoginPanel.IptUsername amy");
-            game.Do("set LoginPanel.IptPassword pw");
-            game.Do("call LoginPanel.OnLoginBtnClick");
+            game.LogIn("amy", "pw");
             // The nickname comes with the H server's login result.
             Assert.True(game.Until(() => CommonData.Nickname == "艾米" && EntranceUI.Instance));
             game.Do("call EntranceUI.OnEnterHallBtnClick");

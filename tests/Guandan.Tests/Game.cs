@@ -74,6 +74,16 @@ namespace Guandan.Tests
             Player.Execute(command);
         }
 
+        /// <summary>The entrance's switch-account button, then the login panel with these details.</summary>
+        public void LogIn(string username, string password)
+        {
+            Do("call EntranceUI.OnSwitchAccountBtnClick");
+            Do("call SwitchAccountPanel.OnLoginBtnClick");
+            Do("set LoginPanel.IptUsername " + username);
+            Do("set LoginPanel.IptPassword " + password);
+            Do("call LoginPanel.OnLoginBtnClick");
+        }
+
         public string Show()
         {
             return Player.Show();

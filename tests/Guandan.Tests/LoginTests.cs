@@ -21,15 +21,6 @@ namespace Guandan.Tests
             return UnityEngine.Object.FindObjectsOfType<Toast>().Any(t => t.LblContent.text.Contains(text));
         }
 
-        static void LogIn(Game game, string username, string password)
-        {
-            game.Do("call EntranceUI.OnSwitchAccountBtnClick");
-            game.Do("call SwitchAccountPanel.OnLoginBtnClick");
-            game.Do("set LoginPanel.IptUsername " + username);
-            game.Do("set LoginPanel.IptPassword " + password);
-            game.Do("call LoginPanel.OnLoginBtnClick");
-        }
-
         [Fact]
         public void LaunchCountsDownThenTheEntranceShows()
         {
@@ -60,11 +51,7 @@ namespace Guandan.Tests
             {
                 lock (game.Server.State) game.Server.State.Register("alice", "secret", 0, "爱丽丝");
                 Assert.True(game.Until(() => StateManager.IsLoggedIn && EntranceUI.Instance));
-                game.Do("call EntranceUI.OnSwitchAccountBtnClick");
-                game.Do("call SwitchAccountPanel.OnLoginBtnClick");
-                game.Do("set LoginPanel.IptUsername alice");
-                game.Do("set LoginPanel.IptPassword ");
-                game.Do("call LoginPanel.OnLoginBtnClick");
+                game.LogIn("alice", "");
                 Assert.True(Toasted("用户名和密码不能为空"));
 
                 game.Do("set LoginPanel.IptPassword wrong");
@@ -110,7 +97,7 @@ namespace Guandan.Tests
             {
                 lock (game.Server.State) game.Server.State.Register("dave", "pa55word", 1, "大卫");
                 Assert.True(game.Until(() => StateManager.IsLoggedIn && EntranceUI.Instance));
-                LogIn(game, "dave", "pa55word");
+                game.LogIn("dave", "pa55word");
                 Assert.True(game.Until(() => LoggedIn(game, "大卫")));
                 Assert.DoesNotContain("pa55word", File.ReadAllText(prefs));
 
@@ -130,7 +117,7 @@ namespace Guandan.Tests
                 lock (game.Server.State) game.Server.State.Register("erin", "pw", 0, "艾琳");
                 Assert.True(game.Until(() => StateManager.IsLoggedIn && EntranceUI.Instance));
                 string visitor = EntranceUI.Instance.LblNickname.text;
-                LogIn(game, "erin", "pw");
+                game.LogIn("erin", "pw");
                 Assert.True(game.Until(() => LoggedIn(game, "艾琳")));
 
                 game.Do("call EntranceUI.OnSwitchAccountBtnClick");

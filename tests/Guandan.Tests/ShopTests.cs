@@ -27,11 +27,7 @@ namespace Guandan.Tests
             if (username != null)
             {
                 lock (game.Server.State) game.Server.State.Register(username, "secret", 0, username).RoundCount = rounds;
-                game.Do("call EntranceUI.OnSwitchAccountBtnClick");
-                game.Do("call SwitchAccountPanel.OnLoginBtnClick");
-                game.Do("set LoginPanel.IptUsername " + username);
-                game.Do("set LoginPanel.IptPassword secret");
-                game.Do("call LoginPanel.OnLoginBtnClick");
+                game.LogIn(username, "secret");
                 Assert.True(game.Until(() => EntranceUI.Instance && EntranceUI.Instance.LblNickname.text == username));
             }
             return game;
@@ -93,11 +89,7 @@ namespace Guandan.Tests
                 game.Do("call EntranceUI.OnSwitchAccountBtnClick");
                 game.Do("call SwitchAccountPanel.OnVisitorLoginBtnClick");
                 Assert.True(game.Until(() => EntranceUI.Instance.LblUserType.text == "状态：游客"));
-                game.Do("call EntranceUI.OnSwitchAccountBtnClick");
-                game.Do("call SwitchAccountPanel.OnLoginBtnClick");
-                game.Do("set LoginPanel.IptUsername amy");
-                game.Do("set LoginPanel.IptPassword n3w");
-                game.Do("call LoginPanel.OnLoginBtnClick");
+                game.LogIn("amy", "n3w");
                 Assert.True(game.Until(() => EntranceUI.Instance.LblNickname.text == "amy"));
             }
         }
