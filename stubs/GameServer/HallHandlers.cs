@@ -31,6 +31,9 @@ namespace GameServer
             h.On<Up.Ready, Ready>((conn, msg) => conn.State.TableOf(conn).Ready(conn, msg.ReadyOrNot));
             h.On<Up.TempLeave, TempLeave>((conn, msg) => conn.State.TableOf(conn).TempLeave(conn, msg.TempLeaveOrNot));
             h.On<Up.ChuPai, ChuPai>((conn, msg) => conn.State.TableOf(conn).ChuPai(conn, msg.Chupai));
+            h.On<Up.JinGong, JinGong>((conn, msg) => conn.State.TableOf(conn).JinGong(conn, msg.PokerId));
+            h.On<Up.HuanGong, HuanGong>((conn, msg) => conn.State.TableOf(conn).HuanGong(conn, msg.PokerId));
+            h.On<Up.KickOut, KickOut>((conn, msg) => conn.State.TableOf(conn).KickOut(conn, msg.Seat));
             // A client that goes away leaves its table and room.
             h.Closed += LeaveRoom;
         }

@@ -19,7 +19,7 @@ namespace GameServer
     /// ready, and play (as they do for a player who left the play to the server, TempLeave 1)
     /// after a delay, unless the table changed in between. Team 1 is seats 0 and 2.
     /// </summary>
-    public class HallTable
+    public partial class HallTable
     {
         const int StartDelay = 1000, StandInDelay = 300, TurnTime = 30;
 
@@ -69,6 +69,7 @@ namespace GameServer
             Info.Team1Host = PokerNumType.p2;
             Info.Team2Host = PokerNumType.p2;
             Info.HostTeam = 1;
+            _jingongSeats = _huangongSeats = new int[0];
         }
 
         void Send(int cmdId, ISendable message, Connection except = null)
@@ -127,7 +128,7 @@ namespace GameServer
         public void Resume()
         {
             Paused = false;
-            if (_playing && (Conns[_turn] == null || Users[_turn].TempLeave == 1))
+            if (_playing && !_tribute && (Conns[_turn] == null || Users[_turn].TempLeave == 1))
             {
                 Later(StandInDelay, PlayForTurn);
             }
@@ -151,6 +152,11 @@ namespace GameServer
         public void Leave(Connection conn)
         {
             int seat = SeatOf(conn);
+            if (_playing)
+            {
+                Escape(conn, seat);
+            }
+            _kicks[seat] = null;
             Info.SetUser(seat, null);
             Conns[seat] = null;
             _playing = false;
@@ -186,6 +192,11 @@ namespace GameServer
             int seat = SeatOf(conn);
             Users[seat].Ready = readyOrNot;
             Send(Cmd.BUserReady, new BUserReady(seat, readyOrNot));
+            if (readyOrNot == 1 && _kicks[seat] != null)
+            {
+                _kicks[seat] = null;
+                Send(Cmd.BKickOutCounter, new BKickOutCounter(0, seat));
+            }
             Changed();
             if (!_playing && Enumerable.Range(0, 4).All(i => Conns[i] == null || Users[i].Ready == 1))
             {
@@ -198,7 +209,7 @@ namespace GameServer
             int seat = SeatOf(conn);
             Users[seat].TempLeave = tempLeaveOrNot;
             Send(Cmd.BTempLeave, new BTempLeave(conn.Account.Username, tempLeaveOrNot));
-            if (_playing && _turn == seat)
+            if (_playing && !_tribute && _turn == seat)
             {
                 Changed();
                 AskForTurn();
@@ -241,7 +252,25 @@ namespace GameServer
             }
             _ranks.Clear();
             _last = null;
-            _turn = _lastSeat = _random.Next(4);
+            SendRecords();
+            // From the second round of a match, the last round's losers pay tribute first.
+            _tribute = _jingongSeats.Length > 0;
+            if (_tribute)
+            {
+                Later(TributeDelay, StartJingong);
+                return;
+            }
+            Lead(_random.Next(4));
+        }
+
+        /// <summary>
+        /// The play starts at that seat.
+        /// </summary>
+        void Lead(int seat)
+        {
+            _tribute = false;
+            _jingongSeats = _huangongSeats = new int[0];
+            _turn = _lastSeat = seat;
             AskForTurn();
         }
 
@@ -290,7 +319,7 @@ namespace GameServer
             var pokers = pattern.Pokers ?? new byte[0];
             var hand = new List<byte>(_hands[seat]);
             var play = _matcher.Match(pokers.Select(x => new G.Poker(x)).ToList());
-            ResultType result = !_playing || _turn != seat ? ResultType.G_NOT_CHUPAI_RIGHT
+            ResultType result = !_playing || _tribute || _turn != seat ? ResultType.G_NOT_CHUPAI_RIGHT
                 : !pokers.All(hand.Remove) ? ResultType.G_INVALID_POKER
                 : play.IsNull || pokers.Length == 0 && _last == null ? ResultType.G_CHUPAI_NO_MATCHED_PATTERN
                 : pokers.Length > 0 && _last != null && _value.Compare(play, _last) != G.PatternCompareResult.Greater ? ResultType.G_CHUPAI_NO_GREATER
@@ -321,6 +350,7 @@ namespace GameServer
                     _hands[seat].Remove(x);
                 }
                 pattern = new PokerPattern(play.Type.Code) { Pokers = pokers };
+                SendRecords();
             }
             Changed();
             if (Conns[seat] != null)
@@ -372,6 +402,9 @@ namespace GameServer
             bool team1 = first % 2 == 0;
             var old = team1 ? Info.Team1Host : Info.Team2Host;
             var next = old == PokerNumType.pA ? PokerNumType.p2 : (PokerNumType)Math.Min((int)old + up, (int)PokerNumType.pA);
+            // As at the local table: after a first and second, both losers pay the winners; else the last pays the first.
+            _jingongSeats = up == 3 ? new[] { _ranks[2], _ranks[3] } : new[] { _ranks[3] };
+            _huangongSeats = up == 3 ? new[] { _ranks[0], _ranks[1] } : new[] { _ranks[0] };
             if (next == PokerNumType.p2)
             {
                 NewMatch();
@@ -402,6 +435,8 @@ namespace GameServer
                 }
             }
             Changed(true);
+            ShowLeftCards();
+            CloseRecords();
             Send(Cmd.BRoundEnd, new BRoundEnd
             {
                 Username1 = users[_ranks[0]].Username, Username2 = users[_ranks[1]].Username,

@@ -21,7 +21,7 @@ namespace Guandan.Tests
         /// <summary>
         /// User B: its own connection to the H server, speaking the game's messages in UnityClient's framing.
         /// </summary>
-        sealed class OtherUser : IDisposable
+        internal sealed class OtherUser : IDisposable
         {
             readonly TcpClient _tcp;
             readonly List<Packet> _received = new List<Packet>();
@@ -129,7 +129,7 @@ namespace Guandan.Tests
         }
 
         /// <summary>B sits at the first table of the first room, then A at the same table.</summary>
-        static void AtBobsTable(Game game, OtherUser bob)
+        internal static void AtBobsTable(Game game, OtherUser bob)
         {
             BobSits(game, bob);
             Assert.True(game.Until(() => RoomSubPanel.Instance && RoomSubPanel.Instance.gameObject.activeInHierarchy));

@@ -151,6 +151,23 @@ namespace Guandan.Tests
             }
         }
 
+        /// <summary>Pays the lowest card, which is refused, then the biggest, the heart level cards aside, and returns that one.</summary>
+        internal static global::Poker PayTribute(Game game)
+        {
+            var host = (PokerNumType)(int)CommonData.HostNum;
+            Panel.myCardLayout.DeselectAll();
+            Panel.myCardLayout.Select(global::GuandanData.MyPokers.First(x => !x.IsHeartHost(host)).pokerID);
+            game.Do("call FirstPersonGamePanel.OnJinGongBtnClick");
+            Assert.True(game.Until(() => Toasted("进贡失败")));
+            Assert.True(Panel.BtnJinGong.activeSelf);
+
+            var biggest = global::GuandanData.MyPokers.Last(x => !x.IsHeartHost(host));
+            Panel.myCardLayout.DeselectAll();
+            Panel.myCardLayout.Select(biggest.pokerID);
+            game.Do("call FirstPersonGamePanel.OnJinGongBtnClick");
+            return biggest;
+        }
+
         [Fact]
         public void ARoundPlaysToItsEndAndTheNextStartsWithTribute()
         {
@@ -176,15 +193,7 @@ namespace Guandan.Tests
                     return; // 抗贡: the player holds both big jokers, so there is no tribute.
                 }
                 Assert.True(game.Until(() => Panel.BtnJinGong.activeSelf));
-                var host = (PokerNumType)(int)CommonData.HostNum;
-                Panel.myCardLayout.DeselectAll();
-                Panel.myCardLayout.Select(global::GuandanData.MyPokers.First(x => !x.IsHeartHost(host)).pokerID);
-                game.Do("call FirstPersonGamePanel.OnJinGongBtnClick");
-                Assert.True(Toasted("进贡失败"));
-
-                Panel.myCardLayout.DeselectAll();
-                Panel.myCardLayout.Select(global::GuandanData.MyPokers.Last(x => !x.IsHeartHost(host)).pokerID);
-                game.Do("call FirstPersonGamePanel.OnJinGongBtnClick");
+                PayTribute(game);
                 Assert.True(game.Until(() => !Panel.BtnJinGong.activeSelf));
                 // Seat 1 returns a card, then the play starts.
                 Assert.True(game.Until(() => global::GuandanData.MyPokers.Count == 27 && LocalGameRequest.Instance.Section == LocalGameRequest.SectionName.Chupai));
