@@ -1,4 +1,7 @@
 // Stand-in for the game's H server: the requests of the rooms, the tables and the round.
+using System;
+using System.Collections.Generic;
+
 namespace GameServer
 {
     using Assets.Scripts.Communication;
@@ -10,17 +13,16 @@ namespace GameServer
     {
         public static void Register(Listener h)
         {
-            h.On<Up.ChooseRoom, ChooseRoom>(OnChooseRoom);
+            h.On<Up.ChooseRoom, ChooseRoom>((conn, msg) => OnChooseRoom(conn, msg.RoomId, null));
+            h.On<Up.RequestChooseRoom, RequestChooseRoom>((conn, msg) => OnChooseRoom(conn, msg.RoomId, msg.ValueList));
             h.On<Up.LeaveRoom>(conn =>
             {
                 LeaveRoom(conn);
                 conn.Send(Cmd.LeaveRoomResult, new LeaveRoomResult(0) { RoomList = conn.State.Rooms });
             });
-            h.On<Up.QuickStart>(conn =>
-            {
-                var current = conn.State.TableOf(conn);
-                Sit(conn, conn.State.Tables(conn.State.RoomOf[conn]).Find(x => x != current && x.FreeSeat >= 0));
-            });
+            h.On<Up.QuickStart>(QuickStart);
+            // The match room's change-table: the server picks the table, as for a quick start.
+            h.On<Up.Match>(QuickStart);
             h.On<Up.ChooseTable, ChooseTable>(OnChooseTable);
             h.On<Up.LeaveTable>(conn =>
             {
@@ -35,20 +37,40 @@ namespace GameServer
             h.Closed += LeaveRoom;
         }
 
-        /// <summary>
-        /// Refused, with the reason, when the user's money is under the room's minimum. Otherwise the
-        /// room's tables follow (GLoginResult), as its game server would send them.
-        /// </summary>
-        static void OnChooseRoom(Connection conn, ChooseRoom msg)
+        static void QuickStart(Connection conn)
         {
-            Room room = conn.State.Rooms.Find(x => x.RoomId == msg.RoomId);
+            var current = conn.State.TableOf(conn);
+            Sit(conn, conn.State.Tables(conn.State.RoomOf[conn]).Find(x => x != current && x.FreeSeat >= 0));
+        }
+
+        /// <summary>
+        /// Refused, with the reason and a recharge, when the user's money is under the room's minimum; a race
+        /// room is refused (code 4, the race info form) until the user has entered the race with its form's
+        /// values (RequestChooseRoom). Otherwise the room's tables follow (GLoginResult), as its game server
+        /// would send them.
+        /// </summary>
+        static void OnChooseRoom(Connection conn, long roomId, List<Field> values)
+        {
+            Room room = conn.State.Rooms.Find(x => x.RoomId == roomId);
             if (conn.Account.Money < room.MoneyThreshhold)
             {
                 conn.Send(Cmd.ChooseRoomFail, new ChooseRoomFail(room.RoomId, (int)ResultType.LESS_THAN_THRESH_HOLD)
                 {
                     Description = FailedReason.GetReasonFromResult(ResultType.LESS_THAN_THRESH_HOLD) + "：至少"
-                        + CurrencyHelper.GetPriceLabel(room.MoneyThreshhold, (CurrencyHelper.CurrencyType)room.CurrencyType)
+                        + CurrencyHelper.GetPriceLabel(room.MoneyThreshhold, (CurrencyHelper.CurrencyType)room.CurrencyType),
+                    Prepayment = conn.State.Prepayments[0]
                 });
+                return;
+            }
+            var entry = Tuple.Create(conn.Account, room.RoomId);
+            if (room.RaceId > 0 && values != null && values.Count == State.RaceForm.Count && values.TrueForAll(x => !string.IsNullOrWhiteSpace(x.StringValue)))
+            {
+                conn.State.RaceEntries.Add(entry);
+            }
+            if (room.RaceId > 0 && !conn.State.RaceEntries.Contains(entry))
+            {
+                // Code 4 has no ResultType name: ChooseRoomFail opens RaceInfoPanel with it.
+                conn.Send(Cmd.ChooseRoomFail, new ChooseRoomFail(room.RoomId, 4) { Description = "报名" + room.RoomName + "，请填写：", NeedFieldList = State.RaceForm });
                 return;
             }
             LeaveRoom(conn);

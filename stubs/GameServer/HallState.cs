@@ -1,4 +1,5 @@
 // Stand-in for the game's H server: who is in which room, and the rooms' tables.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using ProtoBuffer;
@@ -11,6 +12,19 @@ namespace GameServer
     public partial class State
     {
         public const int TablesPerRoom = 6;
+
+        /// <summary>
+        /// The form of a race room's entry: each field must be filled.
+        /// </summary>
+        public static readonly List<Field> RaceForm = new List<Field>
+        {
+            new Field("realName", FieldType.STRING) { DisplayName = "姓名" }
+        };
+
+        /// <summary>
+        /// (user, race room) of each race entry.
+        /// </summary>
+        public readonly HashSet<Tuple<Account, long>> RaceEntries = new HashSet<Tuple<Account, long>>();
 
         readonly Dictionary<long, List<HallTable>> _tables = new Dictionary<long, List<HallTable>>();
 

@@ -84,7 +84,15 @@ namespace GameServer
         {
             new Room(1, 1, "新手场", "底注100", 0) { BaseMoney = 100, MoneyThreshhold = 0, MaxPlayerNum = 400, CurrentPlayerNum = 0 },
             new Room(2, 1, "初级场", "底注500", 0) { BaseMoney = 500, MoneyThreshhold = 5000, MaxPlayerNum = 400, CurrentPlayerNum = 0 },
-            new Room(3, 1, "高级场", "底注2000", 0) { BaseMoney = 2000, MoneyThreshhold = 20000, MaxPlayerNum = 400, CurrentPlayerNum = 0 }
+            new Room(3, 1, "高级场", "底注2000", 0) { BaseMoney = 2000, MoneyThreshhold = 20000, MaxPlayerNum = 400, CurrentPlayerNum = 0 },
+            new Room(4, 1, "周末赛", "报名参赛", 1)
+            {
+                BaseMoney = 100, MoneyThreshhold = 0, MaxPlayerNum = 400, CurrentPlayerNum = 0,
+                Extra = "{\"detailUrl\":\"http://guandan.example/race\",\"leaderboardUrl\":\"http://guandan.example/race/rank\"}"
+            },
+            new Room(5, 1, "通天场", "底注100", 0) { PlayMode = 1, BaseMoney = 100, MoneyThreshhold = 0, MaxPlayerNum = 400, CurrentPlayerNum = 0 },
+            new Room(6, 2, "匹配场", "底注100", 0) { BaseMoney = 100, MoneyThreshhold = 0, MaxPlayerNum = 400, CurrentPlayerNum = 0 },
+            new Room(7, (int)RoomType.Friendroom, "朋友场", "好友同桌", 0) { BaseMoney = 100, MoneyThreshhold = 0, MaxPlayerNum = 400, CurrentPlayerNum = 0 }
         };
 
         /// <summary>

@@ -18,8 +18,24 @@ namespace Guandan.Tests
             return UnityEngine.Object.FindObjectsOfType<Toast>().Any(t => t.LblContent.text.Contains(text));
         }
 
+        static readonly System.Collections.Generic.List<string> Log = new System.Collections.Generic.List<string>();
+
+        static HallTests()
+        {
+            UnityEngine.Application.logMessageReceived += (text, stack, type) =>
+            {
+                lock (Log) Log.Add(text);
+            };
+        }
+
+        static bool Logged(string text)
+        {
+            lock (Log) return Log.Any(x => x.Contains(text));
+        }
+
         static Game EnterHall()
         {
+            lock (Log) Log.Clear();
             var game = new Game();
             Assert.True(game.Until(() => StateManager.IsLoggedIn && EntranceUI.Instance));
             game.Do("call EntranceUI.OnEnterHallBtnClick");
@@ -43,12 +59,12 @@ namespace Guandan.Tests
         }
 
         [Fact]
-        public void TheRoomListShowsPlayerCountsAndRefusesARoomAboveTheMoney()
+        public void TheRoomListShowsPlayerCountsAndRefusesARoomAboveTheMoneyWithARecharge()
         {
             using (var game = EnterHall())
             {
                 var icons = RoomSubPanel.Instance.GetComponentsInChildren<RaceRoomIcon>();
-                Assert.Equal(new[] { "新手场", "初级场", "高级场" }, icons.Select(x => x.GetComponent<UILabel>().text));
+                Assert.Equal(new[] { "新手场", "初级场", "高级场", "周末赛", "通天场", "匹配场", "朋友场" }, icons.Select(x => x.GetComponent<UILabel>().text));
                 Assert.All(icons, x => Assert.Equal("0", x.LblPlayerNo.text));
                 game.Do("call RoomSubPanel.OnRoomClick 0");
                 Assert.True(game.Until(() => StateManager.IsInsideRoom && icons[0].LblPlayerNo.text == "1"));
@@ -59,6 +75,64 @@ namespace Guandan.Tests
                 Assert.True(game.Until(() => RoomHintPanel.Instance));
                 Assert.Equal("不满足房间的底限条件：至少20000[金蛋]", RoomHintPanel.Instance.LblText.text);
                 Assert.True(StateManager.IsInRoomSubPanel);
+                game.Do("call RoomHintPanel.OnRefillClick");
+                game.Do("call ChoosePayChannelButton.OnPayClick");
+                Assert.True(game.Until(() => Toasted("支付取消")));
+            }
+        }
+
+        static void LeaveTheRoom(Game game, System.Func<bool> listShown)
+        {
+            game.Do("call TableSubPanel.OnTableReturnBtnClick");
+            Assert.True(game.Until(() => StateManager.IsInRoomSubPanel && listShown()));
+            Assert.True(game.Until(() => RoomSubPanel.Instance.gameObject.activeSelf));
+        }
+
+        [Fact]
+        public void ARaceRoomIsEnteredAfterItsFormThenThePlayModeAndFriendRooms()
+        {
+            using (var game = EnterHall())
+            {
+                game.Do("call RoomSubPanel.OnRoomClick 3");
+                Assert.True(game.Until(() => RaceInfoPanel.Instance && RaceInfoPanel.Instance.InputSlots.Count == 1));
+                Assert.False(StateManager.IsInsideRoom);
+                game.Do("set InputSlot.IptValue 张三");
+                game.Do("call RaceInfoPanel.OnSubmitClick");
+                Assert.True(game.Until(() => StateManager.IsInsideRoom && CommonData.CurRoomContent.RaceId == 1 && !RaceInfoPanel.Instance));
+                LeaveTheRoom(game, () => RaceSubPanel.Instance.gameObject.activeSelf);
+                // The race list shows until the user info comes back; the hall's list holds the race room too.
+                var race = RoomSubPanel.Instance.GetComponentsInChildren<RaceRoomIcon>()[3];
+                race.OnXiangqingBtnClick();
+                race.OnPaihangbangBtnClick();
+                Assert.True(Logged("OpenURL: http://guandan.example/race?username=") && Logged("OpenURL: http://guandan.example/race/rank?raceId=1&username="));
+                // The entry holds: the race room opens at once.
+                game.Do("call RoomSubPanel.OnRoomClick 3");
+                Assert.True(game.Until(() => StateManager.IsInsideRoom));
+                LeaveTheRoom(game, () => RaceSubPanel.Instance.gameObject.activeSelf);
+
+                game.Do("call RoomSubPanel.OnRoomClick 4");
+                Assert.True(game.Until(() => StateManager.IsInsideRoom && CommonData.CurRoomContent.PlayMode == 1));
+                LeaveTheRoom(game, () => TtzSubPanel.Instance.gameObject.activeSelf);
+                Assert.Equal("通天场", TtzSubPanel.Instance.GetComponentInChildren<RaceRoomIcon>().GetComponent<UILabel>().text);
+
+                game.Do("call FriendListPanel.OnEnterFriendFieldClick");
+                Assert.True(game.Until(() => StateManager.IsInsideRoom && CommonData.RoomType == 3));
+            }
+        }
+
+        [Fact]
+        public void InTheMatchRoomChangeTableMatchesThePlayerToATable()
+        {
+            using (var game = EnterHall())
+            {
+                game.Do("call RoomSubPanel.OnRoomClick 5");
+                Assert.True(game.Until(() => StateManager.IsInsideRoom && CommonData.RoomType == 2));
+                game.Do("call TableSubPanel.OnFastJoinBtnClick");
+                Assert.True(game.Until(() => StateManager.IsInWindSubPanel));
+                long table = CommonData.CurTableContent.TableId;
+                game.Do("call WindSubPanel.OnChangeTableBtnClick");
+                Assert.True(game.Until(() => CommonData.CurTableContent.TableId != table));
+                Assert.Equal(CommonData.MyUser.Nickname, Seats()[CommonData.WindID]);
             }
         }
 
