@@ -1,4 +1,4 @@
-// Stand-in for the game's H server: friend requests, removal, search, details and trace.
+// Stand-in for the game's H server: friend requests, removal, search, details, trace and online states.
 using System;
 using System.Linq;
 
@@ -19,6 +19,29 @@ namespace GameServer
             h.On<Up.URemoveFriend, URemoveFriend>(OnRemoveFriend);
             h.On<Up.UFriendDetail, UFriendDetail>(OnFriendDetail);
             h.On<Up.TraceUser, TraceUser>(OnTraceUser);
+            // A user's last connection that closes takes the user offline.
+            h.Closed += conn =>
+            {
+                if (conn.Account != null && Online(conn, conn.Account) == null)
+                {
+                    TellFriends(conn, OnlineState.Offline);
+                }
+            };
+        }
+
+        /// <summary>
+        /// Tells the online friends of the connection's user that the user is now in that state.
+        /// </summary>
+        public static void TellFriends(Connection conn, OnlineState state)
+        {
+            foreach (Account friend in conn.Account.Friends)
+            {
+                Connection to = Online(conn, friend);
+                if (to != null)
+                {
+                    to.Send(Cmd.BFriendOnlineState, new BFriendOnlineState(conn.Account.Username, state));
+                }
+            }
         }
 
         /// <summary>

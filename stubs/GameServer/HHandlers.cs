@@ -49,6 +49,7 @@ namespace GameServer
                 HallData = new HallData { RoomList = conn.State.Rooms, Bag = new Bag { ItemList = account.Bag }, CommodityList = conn.State.Commodities, ExchangeList = conn.State.Exchanges, PrepaymentList = conn.State.Prepayments }
             });
             conn.Send(Cmd.TreasureChestAck, State.TreasureChest(account));
+            FriendHandlers.TellFriends(conn, OnlineState.Online);
         }
 
         static void OnRefreshFriendList(Connection conn)

@@ -1,6 +1,7 @@
 // Stand-in for the game's H server: the shop's commodities, exchanges, VIP exchanges and recharge trades.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace GameServer
 {
@@ -60,6 +61,15 @@ namespace GameServer
             }
             Wear(account, commodity, msg.UseOrNot == 1);
             conn.Send(Cmd.UseCommodityResult, new UseCommodityResult((int)ResultType.OK, msg.Cname, msg.UseOrNot, item.Count));
+            // The tablemates see it at once.
+            HallTable table = conn.State.TableOf(conn);
+            if (table != null)
+            {
+                foreach (Connection other in table.Conns.Where(x => x != null && x != conn))
+                {
+                    other.Send(Cmd.BUseCommodity, new BUseCommodity(account.Username, msg.Cname, msg.UseOrNot, item.Count));
+                }
+            }
         }
 
         static void Wear(Account account, Commodity commodity, bool use)

@@ -31,7 +31,7 @@ namespace Guandan.Tests
                 string token;
                 lock (game.Server.State)
                 {
-                    token = game.Server.State.NewToken(game.Server.State.Register(username, "pw", 0, nickname));
+                    token = game.Server.State.NewToken(game.Server.State.Register(username, "pw", 0, nickname) ?? game.Server.State.Accounts[username]);
                 }
                 _tcp = new TcpClient("127.0.0.1", game.Server.HPort);
                 new Thread(Read) { IsBackground = true }.Start();
@@ -198,6 +198,19 @@ namespace Guandan.Tests
         }
 
         [Fact]
+        public void ATablemateSeesANewlyWornItem()
+        {
+            using (var game = InHall())
+            using (var bob = new OtherUser(game, "bob", "鲍勃"))
+            {
+                AtBobsTable(game, bob);
+                lock (game.Server.State) game.Server.State.Accounts["bob"].AddToBag("hairCurly", 1);
+                bob.Send(new Up.UseCommodity("hairCurly", 1, 1));
+                Assert.True(game.Until(() => CommonData.WindPlayers[0].Hair == "hairCurly"));
+            }
+        }
+
+        [Fact]
         public void VoiceIsEncodedSentAndPlayedBackAndAShortPressIsRefused()
         {
             Microphone.WavFile = ToneWav();
@@ -268,6 +281,25 @@ namespace Guandan.Tests
                 Assert.True(game.Until(() => FriendListPanel.Instance.FriendFrameList.Count == 0));
                 Assert.Equal("amy", bob.Take<SFriendRemovedToReceiver>(game, Cmd.SFriendRemovedToReceiver).RemoverUsername);
                 Assert.Empty(Game.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void AFriendGoesOfflineAndOnlineInTheList()
+        {
+            using (var game = InHall())
+            {
+                Func<string> icon = () => FriendListPanel.Instance.FriendFrameList[0].SprHeadIcon.spriteName;
+                using (var bob = new OtherUser(game, "bob", "鲍勃"))
+                {
+                    BecomeFriends(game, bob);
+                    Assert.Equal("friend-headicon-online", icon());
+                }
+                Assert.True(game.Until(() => icon() == "friend-headicon-offline"));
+                using (var bob = new OtherUser(game, "bob", "鲍勃"))
+                {
+                    Assert.True(game.Until(() => icon() == "friend-headicon-online"));
+                }
             }
         }
 
