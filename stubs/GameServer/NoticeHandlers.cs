@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the notices in VersionResult, the pictures over HTTP, the server's toasts and the push tokens.
+// Stand-in for the game's servers: the notices in VersionResult, the pictures over HTTP, the server's toasts and hints, and the push tokens.
 using System;
 using System.Buffers.Binary;
 using System.Collections.Generic;
@@ -9,6 +9,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using ProtoBuffer;
 
 namespace GameServer
 {
@@ -42,7 +43,8 @@ namespace GameServer
 
         /// <summary>
         /// Adds the notices to P's VersionResult: the billboard, the hint items and the addresses of their
-        /// pictures, the remote pictures, and the share texts.
+        /// pictures, the remote pictures (the launch ad's among them), the share texts, and the release
+        /// configuration, which enables the rating.
         /// </summary>
         public static VersionResult Fill(State state, VersionResult result)
         {
@@ -51,8 +53,10 @@ namespace GameServer
                 result.Billboard = new Billboard { Content = state.BillboardText };
             }
             result.HintItemList.AddRange(state.HintItems);
-            result.HintPicUrls = new HintPicUrls { UrlList = state.HintItems.Select(x => state.PicturesUrl + x.ContentPic).ToList() };
-            result.Picurls = new PicUrls { UrlList = new List<string> { state.PicturesUrl + state.BgPic } };
+            result.HintPicUrls = new HintPicUrls { UrlList = state.HintItems.Where(x => x.ContentPic != null).Select(x => state.PicturesUrl + x.ContentPic).ToList() };
+            var pictures = state.HintItems.Where(x => x.OuterPic != null).Select(x => x.OuterPic).Append(state.BgPic);
+            result.Picurls = new PicUrls { UrlList = pictures.Select(x => state.PicturesUrl + x).ToList() };
+            result.ReleaseConfig = new ReleaseConfig { EnableRating = true };
             var config = result.InGameConfig ?? new InGameConfig();
             config.BgPic = state.BgPic;
             config.WxInviteUrl = state.WxUrl;
@@ -69,26 +73,37 @@ namespace GameServer
         /// </summary>
         public static void Broadcast(Server server, ToastType type, string content)
         {
+            SendToAll(server, Cmd.SToast, new Toast { Type = type, Content = content });
+        }
+
+        static void SendToAll(Server server, int cmdId, ISendable message)
+        {
             lock (server.State)
             {
                 foreach (var conn in server.H.Connections.Where(x => x.Account != null))
                 {
-                    conn.Send(Cmd.SToast, new Toast { Type = type, Content = content });
+                    conn.Send(cmdId, message);
                 }
             }
         }
 
         /// <summary>
-        /// The console's commands: "toast Type text" (Type: Toast, ErrorToast, MessageBox or AlertDialog) and
-        /// "billboard text", which the logins from then on show.
+        /// The console's commands: "toast Type text" (Type: Toast, ErrorToast, MessageBox or AlertDialog),
+        /// "billboard text", which the logins from then on show, and "hint Action" (Web, Prepayment, Commodity,
+        /// WxInvite or Shop), which pushes the first hint item of that action to every user logged in on H.
         /// </summary>
         public static void Command(Server server, string line)
         {
             var words = line.Trim().Split(new[] { ' ' }, 3);
             ToastType type;
+            HintItemAction action;
             if (words.Length == 3 && words[0] == "toast" && Enum.TryParse(words[1], true, out type))
             {
                 Broadcast(server, type, words[2]);
+            }
+            else if (words.Length == 2 && words[0] == "hint" && Enum.TryParse(words[1], true, out action))
+            {
+                SendToAll(server, Cmd.PushHint, new PushHint("push_", server.State.HintItems.Find(x => x.Type == (int)action)));
             }
             else if (words.Length > 1 && words[0] == "billboard")
             {

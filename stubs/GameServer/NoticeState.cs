@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the notices of P's configuration (billboard, hint items, pictures, share texts) and the push tokens.
+// Stand-in for the game's servers: the notices of P's configuration (billboard, hint items, launch ad, pictures, share texts) and the push tokens.
 using System.Collections.Generic;
 using System.Net;
 
@@ -14,13 +14,23 @@ namespace GameServer
         public string BillboardText;
 
         /// <summary>
-        /// The hint items; their ContentPic pictures are the hint pictures of VersionResult.
+        /// The hint items, one of each action, and the launch screen's ad (Pos 1); their ContentPic pictures are
+        /// the hint pictures of VersionResult, their OuterPic pictures remote pictures.
         /// </summary>
-        public readonly List<HintItem> HintItems = new List<HintItem>
+        public readonly List<HintItem> HintItems;
+
+        public State()
         {
-            new HintItem((int)HintPosType.MIDDLE_LEFT, (int)HintItemAction.Web) { ContentPic = "hint_web.png", Size = 0, Url = "https://guandan.example/news" },
-            new HintItem(3, (int)HintItemAction.WxInvite) { ContentPic = "hint_invite.png", Size = 1 }
-        };
+            HintItems = new List<HintItem>
+            {
+                new HintItem((int)HintPosType.MIDDLE_LEFT, (int)HintItemAction.Web) { ContentPic = "hint_web.png", Size = 0, Url = "https://guandan.example/news" },
+                new HintItem(3, (int)HintItemAction.WxInvite) { ContentPic = "hint_invite.png", Size = 1 },
+                new HintItem(3, (int)HintItemAction.Prepayment) { ContentPic = "hint_recharge.png", Size = 0, Prepayment = Prepayments[0] },
+                new HintItem(3, (int)HintItemAction.Commodity) { ContentPic = "hint_commodity.png", Size = 0, Commodity = Commodities[2] },
+                new HintItem(3, (int)HintItemAction.Shop) { ContentPic = "hint_shop.png", Size = 0 },
+                new HintItem(1, (int)HintItemAction.Web) { OuterPic = "launch_ad.png", Url = "http://guandan.example/launch" }
+            };
+        }
 
         /// <summary>
         /// The table background, one of the remote pictures.
@@ -35,6 +45,10 @@ namespace GameServer
         {
             { "hint_web.png", new[] { 600, 400 } },
             { "hint_invite.png", new[] { 800, 480 } },
+            { "hint_recharge.png", new[] { 600, 400 } },
+            { "hint_commodity.png", new[] { 600, 400 } },
+            { "hint_shop.png", new[] { 600, 400 } },
+            { "launch_ad.png", new[] { 960, 540 } },
             { "table_bg.png", new[] { 1280, 720 } }
         };
 

@@ -10,7 +10,7 @@ namespace GameServer
         /// <summary>
         /// Args: [P port] [H port]; else the environment's GAMESERVER_P_PORT and GAMESERVER_H_PORT;
         /// else 11112 and 11122. Port 0 takes any free port. A line of stdin "toast Type text" sends a toast to
-        /// every logged-in user; "billboard text" posts the billboard.
+        /// every logged-in user; "billboard text" posts the billboard; "hint Action" pushes a hint item.
         /// </summary>
         public static void Main(string[] args)
         {

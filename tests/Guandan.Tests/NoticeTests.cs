@@ -68,7 +68,7 @@ namespace Guandan.Tests
         }
 
         [Fact]
-        public void BillboardHelpRateMeAndAdsOpenAndClose()
+        public void BillboardHelpAndAdsOpenAndClose()
         {
             using (var game = LoggedIn("今晚十点停服维护"))
             {
@@ -80,10 +80,6 @@ namespace Guandan.Tests
                 Assert.True(HelpPanel.Instance);
                 game.Do("key Escape");
                 Assert.True(game.Until(() => !BillboardPanel.Instance && !HelpPanel.Instance));
-                // As the ExtendMenu's rating entry does.
-                RateMePanel.Load();
-                game.Do("call RateMePanel.GotoRate");
-                Assert.True(game.Until(() => !RateMePanel.Instance));
 
                 game.Do("call EntranceUI.OnLocalPlayBtnClick");
                 game.Do("call FirstPersonGamePanel.OnSurpriseClick");
@@ -91,6 +87,77 @@ namespace Guandan.Tests
                 game.Do("call AdsContentPanel.OnAdsClick");
                 Assert.True(Logged("OpenURL: https://guandan.example/news"));
                 Assert.True(game.Until(() => !AdsContentPanel.Instance));
+            }
+        }
+
+        [Fact]
+        public void RateMeOpensFromTheMenuOfAnAppStoreBuild()
+        {
+            lock (Log) Log.Clear();
+            using (var game = new Game(configure: h => h.SaleChannel = Assets.Scripts.SaleChannelEnum.AppStore))
+            {
+                Assert.True(game.Until(() => StateManager.IsLoggedIn && EntranceUI.Instance));
+                game.Do("call EntranceUI.OnEnterHallBtnClick");
+                game.Do("call PersonInfoPanel.OnExtendMenuBtnClick");
+                Assert.Equal("商店评星", ExtendMenu.Instance.GetComponentInChildren<ExtendMenuButton>().Label.text);
+                game.Do("call ExtendMenuButton.OnExtendMenuBtnClick");
+                Assert.True(RateMePanel.Instance);
+                game.Do("call RateMePanel.GotoRate");
+                Assert.True(game.Until(() => !RateMePanel.Instance && Logged("Analytics onEvent(rateme_gotorate")));
+            }
+        }
+
+        static void PushAndClick(Game game, string action)
+        {
+            NoticeHandlers.Command(game.Server, "hint " + action);
+            Assert.True(game.Until(() => AdsContentPanel.Instance));
+            game.Do("call AdsContentPanel.OnAdsClick");
+            Assert.True(game.Until(() => !AdsContentPanel.Instance));
+        }
+
+        [Fact]
+        public void EachPushedHintDoesWhatItsBranchSays()
+        {
+            using (var game = LoggedIn())
+            {
+                Assert.True(game.Until(() => File.Exists(RemotePicturesConfigManager.GetSavedPicPath("hint_shop.png"))));
+                PushAndClick(game, "Web");
+                Assert.True(Logged("OpenURL: https://guandan.example/news"));
+                PushAndClick(game, "WxInvite");
+                Assert.True(Logged("WeChat: shared https://guandan.example/invite"));
+                PushAndClick(game, "Prepayment");
+                game.Do("call ChoosePayChannelButton.OnPayClick");
+                Assert.True(game.Until(() => Toasted("支付取消")));
+                PushAndClick(game, "Commodity");
+                Assert.True(game.Until(() => CommonData.MyBag.ItemList.Exists(x => x.Name == "deskTea")));
+                PushAndClick(game, "Shop");
+                Assert.True(ShopPanel.Instance);
+                Assert.Empty(Game.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void TheNextStartShowsTheLaunchAdAndItsClickOpensItsPage()
+        {
+            string prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
+            Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()));
+            try
+            {
+                using (var game = new Game(prefsFile: prefs))
+                {
+                    Assert.True(game.Until(() => StateManager.IsLoggedIn && File.Exists(RemotePicturesConfigManager.GetSavedPicPath("launch_ad.png"))));
+                }
+                lock (Log) Log.Clear();
+                using (var game = new Game(withServer: false, prefsFile: prefs))
+                {
+                    Assert.True(game.Until(() => LaunchUI.Instance && LaunchUI.Instance.TxrLaunch.mainTexture.width == 960, 1));
+                    game.Do("call LaunchUI.OnAdsClick");
+                    Assert.True(Logged("OpenURL: http://guandan.example/launch"));
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
             }
         }
 
