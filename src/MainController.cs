@@ -558,6 +558,8 @@ public class MainController : MonoBehaviour, LifeCycle.LifeCycleListener
     {
         StateManager.State.TransitionTo(new StateManager.WindSubPanel());
         CommonData.CurTableContent = table;
+        // 旁观者（主持人、观战者）不在座位上：没有座位号，直到SyncWindsData找到自己
+        CommonData.WindID = -1;
         SyncWindsData(table);
 
         if (!table.HasPlayingData)       //大厅

@@ -63,7 +63,7 @@ namespace GameServer
             var table = conn.State.Tables(conn.State.RoomOf[conn]).Find(x => x.Info.TableId == msg.TableId);
             if (msg.Type > (int)CharacterType.Player)
             {
-                PresenterHandlers.Watch(conn, table);
+                PresenterHandlers.Watch(conn, table, msg.Type);
                 return;
             }
             if (table.FreeSeat < 0)

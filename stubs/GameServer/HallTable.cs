@@ -32,7 +32,7 @@ namespace GameServer
         readonly List<int> _ranks = new List<int>();
         int _turn, _lastSeat, _version;
         G.PokerPattern _last;
-        bool _playing;
+        bool _playing, _held;
 
         public readonly Room Room;
         public readonly Table Info;
@@ -133,6 +133,28 @@ namespace GameServer
             }
         }
 
+        /// <summary>
+        /// The presenter starts the play that the deal held.
+        /// </summary>
+        public void StartChupai()
+        {
+            if (_playing && _held)
+            {
+                _held = false;
+                AskForTurn();
+            }
+        }
+
+        /// <summary>
+        /// The presenter's reset: a round in play ends without a result, and the match starts again.
+        /// </summary>
+        public void Reset()
+        {
+            _playing = false;
+            NewMatch();
+            Changed(true);
+        }
+
         public int FreeSeat { get { return Array.FindIndex(Users, x => x == null); } }
 
         public void Sit(Connection conn, int seat)
@@ -219,6 +241,8 @@ namespace GameServer
             Changed(true);
             _playing = true;
             Info.RoundCount++;
+            // The spectators' game screen opens, with the seats filled, before their hands come.
+            _state.SendToSpectators(this, Cmd.BJStartRound, new BJStartRound(Info.RoundCount, Info.Team1Host, Info.Team2Host));
             _value.CurrentHost = Info.HostTeam == 1 ? Info.Team1Host : Info.Team2Host;
             var deck = Enumerable.Range(1, 108).Select(x => (byte)x).OrderBy(x => _random.Next()).ToList();
             for (int seat = 0; seat < 4; seat++)
@@ -238,10 +262,16 @@ namespace GameServer
                         Pokers = _hands[seat].ToArray()
                     });
                 }
+                else
+                {
+                    SendLayout(seat);
+                }
             }
             _ranks.Clear();
             _last = null;
             _turn = _lastSeat = _random.Next(4);
+            // With a presenter, the play waits for JStartChupai.
+            _held = _state.HasPresenter(this);
             AskForTurn();
         }
 
@@ -250,6 +280,10 @@ namespace GameServer
         /// </summary>
         void AskForTurn()
         {
+            if (_held)
+            {
+                return;
+            }
             if (_lastSeat == _turn)
             {
                 // Everyone else passed: a free lead.
@@ -271,7 +305,7 @@ namespace GameServer
         /// </summary>
         void PlayForTurn()
         {
-            if (Paused)
+            if (Paused || _held)
             {
                 return;
             }
@@ -328,6 +362,10 @@ namespace GameServer
                 Conns[seat].Send(Cmd.ChuPaiResult, new ChuPaiResult((int)result) { Pattern = pattern, MyPokers = _hands[seat].ToArray() });
             }
             Send(Cmd.BChuPai, new BChuPai { Seat = seat, Chupai = play == null ? null : pattern, LeftPokerCount = _hands[seat].Count }, Conns[seat]);
+            if (Conns[seat] == null)
+            {
+                SendLayout(seat);
+            }
             if (_hands[seat].Count == 0)
             {
                 _ranks.Add(seat);
@@ -340,6 +378,15 @@ namespace GameServer
             }
             NextTurn();
             AskForTurn();
+        }
+
+        /// <summary>
+        /// A stand-in's hand for the spectators, a column for each rank (a player's comes from its client).
+        /// </summary>
+        void SendLayout(int seat)
+        {
+            var columns = _hands[seat].GroupBy(x => new global::Poker(x).NumType).OrderBy(x => x.Key).Select(x => x.ToArray()).ToList();
+            _state.SendToSpectators(this, Cmd.JPlayerCardLayout, new PlayerCardLayout(seat) { CardColumnList = columns });
         }
 
         /// <summary>

@@ -1,9 +1,11 @@
 // Stand-in for the game's H server: the requests of the presenter (enterprise mode), answered to the table it watches.
+using System.Collections.Generic;
 using System.Linq;
 
 namespace GameServer
 {
     using Assets.Scripts.Communication.Proto;
+    using Assets.Scripts.Data.Helpers;
     using Cmd = Assets.Scripts.Communication.UpperPart.Cmd;
     using Up = Assets.Scripts.Communication.UpperPart;
 
@@ -37,20 +39,35 @@ namespace GameServer
             h.On<Up.JShowSlideAds, JShowSlideAds>((conn, msg) =>
                 conn.State.SendToTable(conn.State.Spectators[conn], Cmd.BJShowSlideAds, new BJShowSlideAds(msg.Show)));
             h.On<Up.JSetScoreHistory, JSetScoreHistory>(OnSetScoreHistory);
-            h.Closed += conn => conn.State.Spectators.Remove(conn);
+            h.On<Up.JStartChupai>(conn => conn.State.Spectators[conn].StartChupai());
+            h.On<Up.JEndGame>(OnEndGame);
+            h.On<Up.SetPlayerNickname, SetPlayerNickname>(OnSetPlayerNickname);
+            // A player's hand as its client lays it out, for the spectators of its table.
+            h.On<Up.PlayerCardLayout, PlayerCardLayout>((conn, msg) =>
+                conn.State.SendToSpectators(conn.State.TableOf(conn), Cmd.JPlayerCardLayout, msg));
+            h.Closed += conn =>
+            {
+                conn.State.Spectators.Remove(conn);
+                conn.State.Presenters.Remove(conn);
+            };
         }
 
         /// <summary>
-        /// A spectator joins the table without a seat.
+        /// A spectator (ChooseTable's type: a watcher or a presenter) joins the table without a seat.
         /// </summary>
-        public static void Watch(Connection conn, HallTable table)
+        public static void Watch(Connection conn, HallTable table, int type)
         {
             conn.State.Spectators[conn] = table;
+            conn.State.Presenters.Remove(conn);
+            if (type == (int)CharacterType.Presenter)
+            {
+                conn.State.Presenters.Add(conn);
+            }
             conn.Send(Cmd.ChooseTableResult, new ChooseTableResult(0) { Table = table.Info });
         }
 
         /// <summary>
-        /// Between rounds, the table starts the next one (stand-ins fill the empty seats).
+        /// Between rounds, the table starts the next one (stand-ins fill the empty seats) and opens the spectators' game screen.
         /// </summary>
         static void OnStartRound(Connection conn)
         {
@@ -59,8 +76,31 @@ namespace GameServer
             {
                 return;
             }
-            conn.State.SendToTable(table, Cmd.BJStartRound, new BJStartRound(table.Info.RoundCount + 1, table.Info.Team1Host, table.Info.Team2Host));
             table.StartRound();
+        }
+
+        /// <summary>
+        /// The presenter's reset: the round in play ends without a result, the match starts again at
+        /// level 2 with its statistics cleared, and the table's clients enter the table anew.
+        /// </summary>
+        static void OnEndGame(Connection conn)
+        {
+            var table = conn.State.Spectators[conn];
+            table.Reset();
+            var stats = conn.State.StatsOf(table);
+            stats.Team1Score = stats.Team2Score = stats.WinLevel = 0;
+            stats.ScoreList = new List<RoundScore>();
+            conn.State.SendToTable(table, Cmd.ChooseTableResult, new ChooseTableResult(0) { Table = table.Info });
+        }
+
+        /// <summary>
+        /// The player is renamed at the presenter's table, for everyone there.
+        /// </summary>
+        static void OnSetPlayerNickname(Connection conn, SetPlayerNickname msg)
+        {
+            var table = conn.State.Spectators[conn];
+            table.Info.FindUser(msg.Username).Nickname = msg.Nickname;
+            conn.State.SendToTable(table, Cmd.BPlayerNicknameChanged, new BPlayerNicknameChanged(msg.Username, msg.Nickname));
         }
 
         /// <summary>

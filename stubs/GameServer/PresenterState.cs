@@ -14,6 +14,11 @@ namespace GameServer
         /// </summary>
         public readonly Dictionary<Connection, HallTable> Spectators = new Dictionary<Connection, HallTable>();
 
+        /// <summary>
+        /// The spectators who came as presenters: a table they watch holds the play until they start it.
+        /// </summary>
+        public readonly HashSet<Connection> Presenters = new HashSet<Connection>();
+
         readonly Dictionary<HallTable, TableStats> _stats = new Dictionary<HallTable, TableStats>();
 
         public TableStats StatsOf(HallTable table)
@@ -22,12 +27,26 @@ namespace GameServer
             return _stats.TryGetValue(table, out stats) ? stats : _stats[table] = new TableStats();
         }
 
+        public bool HasPresenter(HallTable table)
+        {
+            return Spectators.Any(x => x.Value == table && Presenters.Contains(x.Key));
+        }
+
         /// <summary>
         /// To the table's players and spectators.
         /// </summary>
         public void SendToTable(HallTable table, int cmdId, ISendable message)
         {
-            foreach (var conn in table.Conns.Where(x => x != null).Concat(Spectators.Where(x => x.Value == table).Select(x => x.Key)).ToList())
+            foreach (var conn in table.Conns.Where(x => x != null).ToList())
+            {
+                conn.Send(cmdId, message);
+            }
+            SendToSpectators(table, cmdId, message);
+        }
+
+        public void SendToSpectators(HallTable table, int cmdId, ISendable message)
+        {
+            foreach (var conn in Spectators.Where(x => x.Value == table).Select(x => x.Key).ToList())
             {
                 conn.Send(cmdId, message);
             }

@@ -21,7 +21,7 @@ namespace Guandan.Tests
         /// <summary>
         /// User B: its own connection to the H server, speaking the game's messages in UnityClient's framing.
         /// </summary>
-        sealed class OtherUser : IDisposable
+        internal sealed class OtherUser : IDisposable
         {
             readonly TcpClient _tcp;
             readonly List<Packet> _received = new List<Packet>();

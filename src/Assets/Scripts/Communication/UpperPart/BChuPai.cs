@@ -27,7 +27,8 @@ namespace Assets.Scripts.Communication.UpperPart
             if (Seat != CommonData.WindID)
             {
                 int fig = CommonData.WindID2FigID(Seat);
-                if (FirstPersonGamePanel.Instance)
+                // The seated view, as GameUI.EnterStage opens it; a seatless spectator's is the top-down one.
+                if (CommonData.WindID >= 0 && FirstPersonGamePanel.Instance)
                 {
                     if (havePokers)
                     {
