@@ -173,6 +173,10 @@ namespace GameServer
             Send(Cmd.BHuanGongPoker, new BHuanGongPoker(_huangongSeats[i], _jingongSeats[i], poker));
             if (!_huangongPokers.Take(_huangongSeats.Length).Contains((byte)0))
             {
+                foreach (int seat in _jingongSeats.Concat(_huangongSeats).Where(x => Conns[x] == null))
+                {
+                    SendLayout(seat);
+                }
                 Lead(_jingongSeats[SecondIsBigger ? 1 : 0]);
             }
         }
