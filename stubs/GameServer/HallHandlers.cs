@@ -26,7 +26,13 @@ namespace GameServer
             h.On<Up.ChooseTable, ChooseTable>(OnChooseTable);
             h.On<Up.LeaveTable>(conn =>
             {
-                conn.State.TableOf(conn).Leave(conn);
+                var table = conn.State.TableOf(conn);
+                if (table != null)
+                {
+                    table.Leave(conn);
+                }
+                // A spectator leaves without a seat.
+                conn.State.Spectators.Remove(conn);
                 conn.Send(Cmd.LeaveTableResult, new LeaveTableResult(0) { TableList = conn.State.RoomOf[conn].TableList });
             });
             h.On<Up.ChooseSeat, ChooseSeat>((conn, msg) => conn.State.TableOf(conn).ChooseSeat(conn, msg.Seat));

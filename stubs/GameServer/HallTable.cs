@@ -478,7 +478,10 @@ namespace GameServer
                     account.Exp = Math.Max(0, account.Exp + scores[i]);
                     account.RoundCount++;
                     account.WinCount += scores[i] > 0 ? 1 : 0;
-                    Info.SetUser(_ranks[i], Player(account));
+                    var user = Player(account);
+                    // A presenter's rename holds at this table.
+                    user.Nickname = users[_ranks[i]].Nickname;
+                    Info.SetUser(_ranks[i], user);
                 }
             }
             Changed(true);

@@ -120,6 +120,10 @@ namespace Guandan.Tests
                 Assert.Equal("小明", reset.Table.User1.Nickname);
                 Assert.True(game.Until(() => StateManager.IsInWindSubPanel && !GameUI.Instance));
                 Assert.False(table.Playing);
+                // The presenter leaves the table without a seat.
+                game.Do("call WindSubPanel.OnWindReturnBtnClick");
+                Assert.True(game.Until(() => StateManager.IsInsideRoom));
+                Assert.Empty(game.Server.State.Spectators);
                 Assert.Empty(Game.Exceptions);
             }
         }
