@@ -74,11 +74,12 @@ namespace GameServer
 
         void Send(int cmdId, ISendable message, Connection except = null)
         {
-            // The presenter and the watchers of the table see it too.
-            foreach (var conn in Conns.Where(x => x != null && x != except).Concat(_state.Spectators.Where(x => x.Value == this).Select(x => x.Key)).ToList())
+            foreach (var conn in Conns.Where(x => x != null && x != except).ToList())
             {
                 conn.Send(cmdId, message);
             }
+            // The presenter and the watchers of the table see it too.
+            _state.SendToSpectators(this, cmdId, message);
         }
 
         /// <summary>

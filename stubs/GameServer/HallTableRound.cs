@@ -98,7 +98,7 @@ namespace GameServer
             _jingongPokers[i] = poker;
             _hands[_jingongSeats[i]].Remove(poker);
             Send(Cmd.BJinGongPoker, new BJinGongPoker(_jingongSeats[i], poker));
-            if (_jingongPokers.Take(_jingongSeats.Length).Contains((byte)0))
+            if (!AllGiven(_jingongPokers, _jingongSeats))
             {
                 return;
             }
@@ -119,6 +119,14 @@ namespace GameServer
             }
             Send(Cmd.BJinGongResult, result);
             Later(HuangongDelay, StartHuangong);
+        }
+
+        /// <summary>
+        /// Whether every pair of those seats has given its card.
+        /// </summary>
+        static bool AllGiven(byte[] pokers, int[] seats)
+        {
+            return !pokers.Take(seats.Length).Contains((byte)0);
         }
 
         bool SecondIsBigger
@@ -153,7 +161,7 @@ namespace GameServer
         public void HuanGong(Connection conn, int pokerId)
         {
             int seat = SeatOf(conn), i = Array.IndexOf(_huangongSeats, seat);
-            if (!_tribute || i < 0 || _huangongPokers[i] != 0 || _jingongPokers.Take(_jingongSeats.Length).Contains((byte)0) || !_hands[seat].Contains((byte)pokerId))
+            if (!_tribute || i < 0 || _huangongPokers[i] != 0 || !AllGiven(_jingongPokers, _jingongSeats) || !_hands[seat].Contains((byte)pokerId))
             {
                 conn.Send(Cmd.HuanGongResult, new HuanGongResult((int)ResultType.G_INVALID_HUANGONG));
                 return;
@@ -171,7 +179,7 @@ namespace GameServer
             _hands[_huangongSeats[i]].Remove(poker);
             _hands[_jingongSeats[i]].Add(poker);
             Send(Cmd.BHuanGongPoker, new BHuanGongPoker(_huangongSeats[i], _jingongSeats[i], poker));
-            if (!_huangongPokers.Take(_huangongSeats.Length).Contains((byte)0))
+            if (AllGiven(_huangongPokers, _huangongSeats))
             {
                 foreach (int seat in _jingongSeats.Concat(_huangongSeats).Where(x => Conns[x] == null))
                 {
