@@ -31,6 +31,8 @@ public class CardsRecyclePool : MonoBehaviour
             StartCoroutine(RecycleLater(card, delay));
             return;
         }
+        // A card recycled twice stays in the pool once, so it is never handed out twice.
+        if (_pool.Contains(card)) return;
         foreach (UITweener tweener in card.GetComponents<UITweener>())
         {
             tweener.enabled = false;

@@ -32,7 +32,7 @@ namespace GameServer
                     table.Leave(conn);
                 }
                 // A spectator leaves without a seat.
-                conn.State.Spectators.Remove(conn);
+                conn.State.StopWatching(conn);
                 conn.Send(Cmd.LeaveTableResult, new LeaveTableResult(0) { TableList = conn.State.RoomOf[conn].TableList });
             });
             h.On<Up.ChooseSeat, ChooseSeat>((conn, msg) => conn.State.TableOf(conn).ChooseSeat(conn, msg.Seat));

@@ -170,7 +170,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A round in play ends without a result. The stand-ins go with the last player.
+        /// A round in play ends without a result.
         /// </summary>
         public void Leave(Connection conn)
         {
@@ -183,16 +183,26 @@ namespace GameServer
             Info.SetUser(seat, null);
             Conns[seat] = null;
             _playing = false;
-            if (Conns.All(x => x == null))
+            Vacate();
+            Send(Cmd.BTableInOut, new BTableInOut(0, seat, null));
+            Changed(true);
+        }
+
+        /// <summary>
+        /// The stand-ins go with the last person at the table, a player or a spectator, and a round in play ends.
+        /// </summary>
+        public void Vacate()
+        {
+            if (Conns.All(x => x == null) && !_state.Spectators.ContainsValue(this))
             {
+                _playing = false;
                 for (int i = 0; i < 4; i++)
                 {
                     Info.SetUser(i, null);
                 }
                 NewMatch();
+                Changed(true);
             }
-            Send(Cmd.BTableInOut, new BTableInOut(0, seat, null));
-            Changed(true);
         }
 
         public void ChooseSeat(Connection conn, int seat)
@@ -212,6 +222,11 @@ namespace GameServer
 
         public void Ready(Connection conn, int readyOrNot)
         {
+            // A ready or cancel that meets a round's start leaves the round as it is.
+            if (_playing)
+            {
+                return;
+            }
             int seat = SeatOf(conn);
             Users[seat].Ready = readyOrNot;
             Send(Cmd.BUserReady, new BUserReady(seat, readyOrNot));

@@ -47,7 +47,7 @@ namespace GameServer
                 conn.State.SendToSpectators(conn.State.TableOf(conn), Cmd.JPlayerCardLayout, msg));
             h.Closed += conn =>
             {
-                conn.State.Spectators.Remove(conn);
+                conn.State.StopWatching(conn);
                 conn.State.Presenters.Remove(conn);
             };
         }

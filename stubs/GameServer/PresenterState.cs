@@ -27,6 +27,19 @@ namespace GameServer
             return _stats.TryGetValue(table, out stats) ? stats : _stats[table] = new TableStats();
         }
 
+        /// <summary>
+        /// A spectator leaves the table it watches.
+        /// </summary>
+        public void StopWatching(Connection conn)
+        {
+            HallTable table;
+            if (Spectators.TryGetValue(conn, out table))
+            {
+                Spectators.Remove(conn);
+                table.Vacate();
+            }
+        }
+
         public bool HasPresenter(HallTable table)
         {
             return Spectators.Any(x => x.Value == table && Presenters.Contains(x.Key));

@@ -14,7 +14,7 @@ namespace UnityEngine
     /// <summary>
     /// Runs frames: Start for new behaviours, FixedUpdate, Update, coroutines, invokes, LateUpdate, OnGUI,
     /// end-of-frame coroutines, then the due destroys. Script exceptions are logged and the frame goes on.
-    /// Commands: call Type.Method [arg], set Type.Field text, show, wait seconds, key KeyCode, press text, quit.
+    /// Commands: call Type.Method [arg], set Type.Field text (each may begin with "[object name] "), show, wait seconds, key KeyCode, press text, quit.
     /// </summary>
     public static class Player
     {
@@ -169,27 +169,43 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>The first component of that type name on an active object.</summary>
-        static Component Live(string typeName, out string member)
+        /// <summary>
+        /// The first component of that type name on an active object. A leading "[name] " takes it from the object of
+        /// that name, as show lists it, or from one below it.
+        /// </summary>
+        static Component Live(ref string text, out string member)
         {
+            string owner = null;
+            if (text.StartsWith("["))
+            {
+                int end = text.IndexOf(']');
+                owner = text.Substring(1, end - 1);
+                text = text.Substring(end + 1).TrimStart();
+            }
+            var typeName = text.Split(' ')[0];
             int dot = typeName.LastIndexOf('.');
             member = typeName.Substring(dot + 1);
             typeName = typeName.Substring(0, dot);
-            var c = Engine.all.ToArray().Where(go => go.activeInHierarchy).SelectMany(go => go.components)
+            var c = Engine.all.ToArray().Where(go => go.activeInHierarchy && (owner == null || Under(go.transform, owner))).SelectMany(go => go.components)
                 .FirstOrDefault(x => x.GetType().Name == typeName || x.GetType().FullName == typeName);
             if (c == null)
             {
-                throw new ArgumentException("no active " + typeName);
+                throw new ArgumentException("no active " + typeName + (owner == null ? "" : " in " + owner));
             }
             return c;
+        }
+
+        static bool Under(Transform t, string owner)
+        {
+            return t && (t.name == owner || Under(t.parent, owner));
         }
 
         /// <summary>Calls the named method of the live object; an argument goes to the first overload that can take it (an array as comma-separated items).</summary>
         static void Call(string text)
         {
-            var words = text.Split(new[] { ' ' }, 2);
             string name;
-            var target = Live(words[0], out name);
+            var target = Live(ref text, out name);
+            var words = text.Split(new[] { ' ' }, 2);
             var args = words.Length - 1;
             for (var t = target.GetType(); t != null; t = t.BaseType)
             {
@@ -215,10 +231,10 @@ namespace UnityEngine
         /// <summary>A string, number, bool or enum member is set; another member holding a widget gets its value property set.</summary>
         static void Set(string text)
         {
+            string name;
+            var target = Live(ref text, out name);
             var words = text.Split(new[] { ' ' }, 2);
             var value = words.Length > 1 ? words[1] : "";
-            string name;
-            var target = Live(words[0], out name);
             FieldInfo f = null;
             for (var t = target.GetType(); f == null && t != null; t = t.BaseType)
             {

@@ -173,9 +173,19 @@ namespace Guandan.Tests
         {
             using (var game = StartLocal())
             {
+                // Seats 1 and 3 keep only their biggest card and the player leads its lowest, so the
+                // round ends with cards left in the player's hand.
+                var seats = Get<List<byte>[]>("_seatPokers");
+                seats[1].RemoveRange(1, 26);
+                seats[3].RemoveRange(1, 26);
                 Assert.True(game.Until(() =>
                 {
-                    if (MyTurn) PlayTheHint(game);
+                    if (MyTurn && Panel.BtnBuchu.activeSelf) game.Do("call FirstPersonGamePanel.OnBuChuBtnClick");
+                    else if (MyTurn)
+                    {
+                        Panel.myCardLayout.Select(global::GuandanData.MyPokers.First().pokerID);
+                        game.Do("call FirstPersonGamePanel.OnChuPaiBtnClick");
+                    }
                     return RoundEndPanel.Instance;
                 }, 1200));
                 Assert.Contains("打", RoundEndPanel.Instance.LblOurHost.text);
@@ -197,6 +207,10 @@ namespace Guandan.Tests
                 Assert.True(game.Until(() => !Panel.BtnJinGong.activeSelf));
                 // Seat 1 returns a card, then the play starts.
                 Assert.True(game.Until(() => global::GuandanData.MyPokers.Count == 27 && LocalGameRequest.Instance.Section == LocalGameRequest.SectionName.Chupai));
+                // Each card of the hand, the returned one too, has an icon of its own.
+                Assert.True(game.Until(() => Panel.myCardLayout.cards.Count == 27));
+                Assert.Equal(global::GuandanData.MyPokers.Select(x => x.pokerID).OrderBy(x => x),
+                    Panel.myCardLayout.cards.Distinct().Select(x => x.poker.pokerID).OrderBy(x => x));
             }
         }
 
