@@ -183,26 +183,31 @@ namespace GameServer
             Info.SetUser(seat, null);
             Conns[seat] = null;
             _playing = false;
-            Vacate();
             Send(Cmd.BTableInOut, new BTableInOut(0, seat, null));
-            Changed(true);
+            if (!Vacate())
+            {
+                Changed(true);
+            }
         }
 
         /// <summary>
         /// The stand-ins go with the last person at the table, a player or a spectator, and a round in play ends.
+        /// Returns whether they went, the change listed.
         /// </summary>
-        public void Vacate()
+        public bool Vacate()
         {
-            if (Conns.All(x => x == null) && !_state.Spectators.ContainsValue(this))
+            if (Conns.Any(x => x != null) || _state.Spectators.ContainsValue(this))
             {
-                _playing = false;
-                for (int i = 0; i < 4; i++)
-                {
-                    Info.SetUser(i, null);
-                }
-                NewMatch();
-                Changed(true);
+                return false;
             }
+            _playing = false;
+            for (int i = 0; i < 4; i++)
+            {
+                Info.SetUser(i, null);
+            }
+            NewMatch();
+            Changed(true);
+            return true;
         }
 
         public void ChooseSeat(Connection conn, int seat)
