@@ -34,8 +34,11 @@ namespace Assets.Scripts.Communication.UpperPart
                 }
                 else if (ToSeat == CommonData.WindID)
                 {
-                    // No null check on the panel here, unlike the branch above.
-                    FirstPersonGamePanel.Instance.OtherHuangongedToMe(CommonData.WindID2FigID(FromSeat), (byte)PokerId);
+                    // The panel is checked for null here, like the branch above.
+                    if (FirstPersonGamePanel.Instance != null)
+                    {
+                        FirstPersonGamePanel.Instance.OtherHuangongedToMe(CommonData.WindID2FigID(FromSeat), (byte)PokerId);
+                    }
                 }
                 else
                 {
