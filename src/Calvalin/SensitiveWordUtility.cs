@@ -64,7 +64,7 @@ namespace Calvalin
 			// The text has already been split into words, so the asset can be unloaded here.
 			Resources.UnloadAsset(objTextAsset);
 
-			_regexSensitiveWordList = words.Select(word => new Regex(string.Join("\\s*", word.Select(x => x.ToString()).ToArray()))).ToList();
+			_regexSensitiveWordList = words.Where(word => word.Trim().Length > 0).Select(word => new Regex(string.Join("\\s*", word.Select(x => Regex.Escape(x.ToString())).ToArray()))).ToList();
 		}
 	}
 }
