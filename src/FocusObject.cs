@@ -72,5 +72,6 @@ public class FocusObject : MonoBehaviour
         // after disabling.
         Update();//前一帧是enabled，这一帧是disabled的情况应该更新。
         FocusCursor.AllClickableFocusObjects.Remove(this);
+        _lastFrameCanClick = false;
     }
 }
