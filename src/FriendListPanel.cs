@@ -26,13 +26,16 @@ public class FriendListPanel : MonoBehaviour
 
 	void Awake()
 	{
-		// A second panel logs an error and replaces the first, and OnDestroy clears the reference.
+		// A second panel logs an error and replaces the first, and OnDestroy clears the reference if it is still this panel.
 		Instance = this;
 	}
 
 	void OnDestroy()
 	{
-		Instance = null;
+		if (_instance == this)
+		{
+			Instance = null;
+		}
 	}
 
 
