@@ -48,8 +48,9 @@ public class LoginDataManager : MonoBehaviour {
 	}
 
 	public static void ClearAndUnlock() {
-		// Assumes an instance exists, which CacheAndLock always creates before locking.
-		Destroy(Instance.gameObject);
+		// The holder object may already be gone, e.g. after a scene change or an earlier clear.
+		if (Instance)
+			Destroy(Instance.gameObject);
 		CachedUserType = Data.UserType.NoRecord;
 		CachedUsername = null;
 		CachedPassword = null;
