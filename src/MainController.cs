@@ -840,7 +840,7 @@ public class MainController : MonoBehaviour, LifeCycle.LifeCycleListener
     {
         string newUrl = url;
 
-        if (!url.Contains("http://"))
+        if (!url.Contains("http://") && !url.Contains("https://"))
         {
             newUrl = "http://" + url;
         }
