@@ -516,7 +516,6 @@ namespace UnitySocket
         private void FinishWrite(IAsyncResult result)
         {
             Log(String.Format("发送消息完成，{0}",DataTime2String(DateTime.Now)));
-            IsWriting = false;
             NetworkStream stream = result.AsyncState as NetworkStream;
             try
             {
@@ -532,6 +531,10 @@ namespace UnitySocket
             if (WriteQueue.Count > 0)
             {
                 StartWrite();
+            }
+            else
+            {
+                IsWriting = false;
             }
         }
         #endregion
@@ -580,6 +583,17 @@ namespace UnitySocket
                 if (data != null)
                 {
                     NetworkStream stream = data.Stream;
+                    int headerRead = stream.EndRead(result);
+                    if (headerRead <= 0)
+                    {
+                        throw new System.IO.IOException("连接已关闭");
+                    }
+                    data.Offset += headerRead;
+                    if (data.Offset < 4)
+                    {
+                        stream.BeginRead(data.Header, data.Offset, 4 - data.Offset, FinishReadHeader, data);
+                        return;
+                    }
                     int length = 0;
                     length += data.Header[0] << 24;
                     length += data.Header[1] << 16;
@@ -609,6 +623,10 @@ namespace UnitySocket
                 {
                     NetworkStream stream = rsv.Stream;
                     int n = stream.EndRead(result);
+                    if (n <= 0 && rsv.Offset < rsv.DataLength)
+                    {
+                        throw new System.IO.IOException("连接已关闭");
+                    }
                     rsv.Offset += n;
                     if (rsv.Offset < rsv.DataLength)
                     {
