@@ -32,7 +32,7 @@ namespace UnitySpeex{
 		}
 		
 		public SpeexFrame[] GetSpeexFrames(int compresion){
-			return (new FloatDataEncoder(count,encData)).GetSpeexFrames(compresion);
+			return (new FloatDataEncoder(count,(float[])encData.Clone())).GetSpeexFrames(compresion);
 		}
 	}
 	
