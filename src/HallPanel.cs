@@ -32,7 +32,7 @@ public class HallPanel : MonoBehaviour {
 
     void OnDestroy()
     {
-        _instance = null;
+        if (_instance == this) { _instance = null; }
     }
 
     static bool _refreshNow;

@@ -32,7 +32,7 @@ public class PersonInfoPanel : MonoBehaviour {
 
     void OnDestroy()
     {
-        instance = null;
+        if (instance == this) { instance = null; }
     }
 
     #endregion

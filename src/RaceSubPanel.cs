@@ -30,7 +30,8 @@ public class RaceSubPanel : MonoBehaviour {
 	}
 
 	private void OnDestroy() {
-		instance = null;
+		if(instance == this)
+			instance = null;
 	}
 
 	public void Deactivate() {

@@ -31,7 +31,8 @@ public class RoomSubPanel : MonoBehaviour {
 	}
 
 	private void OnDestroy() {
-		instance = null;
+		if(instance == this)
+			instance = null;
 	}
 
 	public void Deactivate() {

@@ -35,7 +35,8 @@ public class TableSubPanel : MonoBehaviour {
 	}
 
 	private void OnDestroy() {
-		instance = null;
+		if(instance == this)
+			instance = null;
 	}
 
 	public void Deactivate() {

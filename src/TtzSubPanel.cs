@@ -30,7 +30,8 @@ public class TtzSubPanel : MonoBehaviour {
 	}
 
 	private void OnDestroy() {
-		instance = null;
+		if(instance == this)
+			instance = null;
 	}
 
 	public void Deactivate() {

@@ -48,7 +48,8 @@ public class WindSubPanel : MonoBehaviour {
 	private void OnDestroy() {
 		// Clearing the static reference lets the next scene's panel register without the
 		// duplicate-instance error.
-		instance = null;
+		if(instance == this)
+			instance = null;
 	}
 
 	public bool IsFull {

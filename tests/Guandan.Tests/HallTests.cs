@@ -232,6 +232,11 @@ namespace Guandan.Tests
                 Assert.True(game.Until(() => StateManager.IsInRoomSubPanel && RoomSubPanel.Instance.gameObject.activeInHierarchy));
                 game.Do("call RoomSubPanel.OnFanhuiBtnClick");
                 Assert.True(game.Until(() => EntranceUI.Instance && !HallUI.Instance));
+                // Back into the hall and out and in again at once: the new hall's panels outlive the old hall's destruction.
+                game.Do("call EntranceUI.OnEnterHallBtnClick");
+                game.Do("call RoomSubPanel.OnFanhuiBtnClick");
+                game.Do("call EntranceUI.OnEnterHallBtnClick");
+                Assert.False(game.Until(() => !FriendListPanel.Instance || !HallPanel.Instance || !PersonInfoPanel.Instance || !RoomSubPanel.Instance || !TableSubPanel.Instance || !WindSubPanel.Instance, 2));
             }
         }
     }
