@@ -145,5 +145,25 @@ namespace Guandan.Tests
                 Assert.Empty(Game.Exceptions);
             }
         }
+
+        [Fact]
+        public void AServerThatClosesInTheMiddleOfAMessageIsADisconnect()
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            listener.AcceptTcpClientAsync().ContinueWith(accepted =>
+            {
+                // A header of 10 bytes, then 3 of them, then the connection closes.
+                accepted.Result.GetStream().Write(new byte[] { 0, 0, 0, 10, 1, 2, 3 }, 0, 7);
+                accepted.Result.Close();
+            });
+            using (var game = new Game(withServer: false))
+            {
+                ServerAddressManager.UpdatePServerIP("127.0.0.1", ((System.Net.IPEndPoint)listener.LocalEndpoint).Port.ToString());
+                Assert.True(game.Until(() => PServerClient.Instance.HasConnectedToServer, 20));
+                Assert.True(game.Until(() => PServerClient.Instance.State == UnitySocket.UnityClient.ClientState.DisConnected, 5));
+            }
+            listener.Stop();
+        }
     }
 }
