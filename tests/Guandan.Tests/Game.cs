@@ -37,6 +37,8 @@ namespace Guandan.Tests
             Exceptions.Clear();
             StateManager.State.TransitionTo(new StateManager.NotLoggedIn());
             CommonData.ClearAll();
+            // The conditional jobs, such as the delayed close of the tribute panel, as a new process has them: none.
+            CoroutineManager.CoroutineList.Clear();
             // The seats' card counts as a new process has them: the presenter's view never sets them.
             Array.Fill(GuandanData.LeftNoPokersArray, 32);
             PlayerPrefs.FilePath = prefsFile ?? Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");

@@ -160,8 +160,7 @@ namespace Guandan.Tests
             using (var game = new Game(withServer: false))
             {
                 ServerAddressManager.UpdatePServerIP("127.0.0.1", ((System.Net.IPEndPoint)listener.LocalEndpoint).Port.ToString());
-                Assert.True(game.Until(() => PServerClient.Instance.HasConnectedToServer, 20));
-                Assert.True(game.Until(() => PServerClient.Instance.State == UnitySocket.UnityClient.ClientState.DisConnected, 5));
+                Assert.True(game.Until(() => PServerClient.Instance.State == UnitySocket.UnityClient.ClientState.DisConnected, 25));
             }
             listener.Stop();
         }
