@@ -589,9 +589,9 @@ namespace UnitySocket
                         throw new System.IO.IOException("连接已关闭");
                     }
                     data.Offset += headerRead;
-                    if (data.Offset < 4)
+                    if (data.Offset < data.Header.Length)
                     {
-                        stream.BeginRead(data.Header, data.Offset, 4 - data.Offset, FinishReadHeader, data);
+                        stream.BeginRead(data.Header, data.Offset, data.Header.Length - data.Offset, FinishReadHeader, data);
                         return;
                     }
                     int length = 0;
