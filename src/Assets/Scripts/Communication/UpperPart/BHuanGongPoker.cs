@@ -34,7 +34,6 @@ namespace Assets.Scripts.Communication.UpperPart
                 }
                 else if (ToSeat == CommonData.WindID)
                 {
-                    // The panel is checked for null here, like the branch above.
                     if (FirstPersonGamePanel.Instance != null)
                     {
                         FirstPersonGamePanel.Instance.OtherHuangongedToMe(CommonData.WindID2FigID(FromSeat), (byte)PokerId);
