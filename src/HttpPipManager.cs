@@ -7,9 +7,9 @@ public class HttpPIPManager : MonoBehaviour
 
     public static readonly string[] PipFetchPaths =
     {
-        "http://cdn1.pip.example/",
-        "http://cdn2.pip.example/resource/",
-        "http://www.pip.example/resource/"
+        "https://cdn1.pip.example/",
+        "https://cdn2.pip.example/resource/",
+        "https://www.pip.example/resource/"
     };
 
     private int _state = -1;
